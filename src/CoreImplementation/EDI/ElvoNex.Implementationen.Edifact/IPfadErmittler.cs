@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export
+{
+    public interface IPfadErmittler
+    {
+        string ErmittlePfad(ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElvoNex.Implementationen.Edifact.Export.Orders
+{
+    public interface IEdiOrdersNachrichtErsteller
+    {
+        IEdiOrdersFtpUpload ErstelleEdiNachricht();
+        IEdiOrdersEmailVersenden ErstelleEdiEmailNachricht();
+    }
+}

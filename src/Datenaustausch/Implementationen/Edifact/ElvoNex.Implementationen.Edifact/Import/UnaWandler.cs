@@ -1,0 +1,21 @@
+using ElvoNex;
+using ElvoNex.Tools;
+
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    /// <summary>
+    /// Zimmert aus dem Una-Segment die Orders-Response zusammen.
+    /// </summary>
+    public class UnaWandler : OrdRspSegmentWandlerBasis
+    {
+        #region Liese-Methode
+
+        /// <summary>
+        /// Liest die benoetigten Werte aus dem Segment.
+        /// </summary>
+        protected override void _LiesDieWerteAusDemSegment()
+        {
+        }
+        #endregion
+    }
+}

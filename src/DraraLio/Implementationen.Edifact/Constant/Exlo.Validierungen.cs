@@ -1,0 +1,9 @@
+using ElvoNex.GlobaleDefinitionen.Basis.Backend;
+
+namespace GlobaleDefinitionen
+{
+   public partial class Exlo: AbbildungBasis
+   {
+      private static readonly IPruefung _Pruefung = new ExloPruefung();
+   }
+}

@@ -1,0 +1,9 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public enum DokumentenCode
+    {
+        Bestellantwort,
+        Lieferantenauftrag,
+        Unbekannt
+    }
+}

@@ -1,0 +1,4 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public delegate void EdifactNachrichtVerarbeitet(object sender, EdifactNachrichtVerarbeitetArgs args);
+}

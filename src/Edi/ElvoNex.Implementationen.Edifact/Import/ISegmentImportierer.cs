@@ -1,0 +1,7 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public interface ISegmentImportierer
+    {
+        object[] ImportiereSegmente(string dateiname);
+    }
+}

@@ -1,0 +1,11 @@
+using ElvoNex.Datenzugriff;
+
+namespace ElvoNex.Implementationen.Edifact
+{
+    public class IvodSchluesselGenerator: SchluesselGenerator    
+    {
+	    public IvodSchluesselGenerator() : base("ivod")
+	    {
+	    }
+    }
+}

@@ -1,0 +1,30 @@
+using ElvoNex.Resourcen;
+using Implementationen;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export
+{
+    /// <summary>
+    /// Ermittelt den Pfad zur Ablage der EDIORDER-Nachrichtendateien
+    /// </summary>
+    public class EdiOrdersNachrichtenPfadErmittler : IPfadErmittler
+    {
+        readonly IOptiService _OptiImplementation;
+
+        public EdiOrdersNachrichtenPfadErmittler()
+            : this(new OptiImplementation())
+        {
+        }
+
+        public EdiOrdersNachrichtenPfadErmittler(IOptiService optiImplementation)
+        {
+            _OptiImplementation = optiImplementation;
+        }
+
+        public string ErmittlePfad(ServerParameter serverParameter)
+        {
+            string pfad = _OptiImplementation.HoleStringWert(serverParameter, 5002);
+            return pfad;
+        }
+    }
+}

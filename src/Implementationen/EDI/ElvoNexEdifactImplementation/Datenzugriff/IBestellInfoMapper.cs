@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
+using ElvoNex.Implementationen.Buchungen;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBestellInfoMapper : IDatenMapper<BestellInfo>
+    {
+        IList<BestellInfo> HoleBestellInfoFuer(ServerParameter parameter, IList<int> bestellNummern);
+        IList<BestellInfo> HoleInfosFuerOffenenBestellungen(ServerParameter parameter, IList<int> bestellNummern);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
+using ElvoNex.Implementationen.Buchungen;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IEdiBestellungPositionMapper : IDatenMapper<EdiBestellungPosition>
+    {
+        ObservableCollection<EdiBestellungPosition> LadeBestellungPositionen(ServerParameter parameter, IList<int> bestellNummern);
+        ObservableCollection<EdiBestellungPosition> LadeBestellungPositionenFuerSortimentEan(ServerParameter serverParameter, IList<int> bestellNummern);
+    }
+}

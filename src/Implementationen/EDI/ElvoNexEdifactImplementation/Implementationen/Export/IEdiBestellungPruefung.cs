@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export
+{
+    public interface IBestellungPruefung
+    {
+        FehlerObjekt Validiere(ServerParameter parameter, EdiBestellung bestellung);
+    }
+}

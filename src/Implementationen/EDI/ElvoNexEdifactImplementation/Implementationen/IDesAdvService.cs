@@ -1,0 +1,12 @@
+using System.ServiceModel;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact
+{
+    [ServiceContract]
+    public interface IDesAdvService
+    {
+        [OperationContract]
+        FehlerObjekt Speichere(ServerParameter parameter, DespatchAdvice despatchAdvice);
+    }
+}

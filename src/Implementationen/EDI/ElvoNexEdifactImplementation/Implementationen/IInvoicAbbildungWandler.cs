@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact
+{
+    public interface IInvoicAbbildungWandler
+    {
+        Invoic ErstelleInvoice(InvoicFh invoicFh, string dateiname);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ElvoNex.Implementationen.Edifact.Export.Orders
+{
+    public interface IAktuelleZeitProvider
+    {
+        DateTime AktuelleZeit();
+    }
+}

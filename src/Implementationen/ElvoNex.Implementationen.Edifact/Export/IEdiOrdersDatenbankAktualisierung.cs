@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export.Orders
+{
+    public interface IEdiOrdersDatenbankAktualisierung
+    {
+        FehlerObjekt AktualisiereDatenbank();
+    }
+}

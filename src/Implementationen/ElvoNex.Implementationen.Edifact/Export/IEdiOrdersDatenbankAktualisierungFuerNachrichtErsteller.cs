@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export.Orders
+{
+    public interface IEdiOrdersDatenbankAktualisierungFuerNachrichtErsteller : IEdiOrdersDatenbankAktualisierung
+    {
+        FehlerObjekt FehlerObjekt { get; set; }
+        IOrdersDatei OrdersDatei { get; set; }
+        ServerParameter ServerParamter { get; set; }
+    }
+}

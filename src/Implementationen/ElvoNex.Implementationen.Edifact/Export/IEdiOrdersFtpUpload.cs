@@ -1,0 +1,13 @@
+using ElvoNex.FTP;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.Edifact.Export.Orders
+{
+    public interface IEdiOrdersFtpUpload
+    {
+        FehlerObjekt FehlerObjekt { get; set; }
+        IOrdersDatei OrdersDatei { get; set; }
+        ServerParameter ServerParamter { get; set; }
+        IEdiOrdersDatenbankAktualisierung UebertrageNachrichtZumFtpServer(IFtpUpload ftpClient);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElvoNex.Implementationen.Edifact.Fun
+{
+    public interface ISegment
+    {
+        string ErmittleId();
+    }
+}

@@ -1,0 +1,10 @@
+using GlobaleDefinitionen;
+using System.Collections.Generic;
+
+namespace ElvoNex.Implementationen.Edifact.Import.BTE
+{
+    public interface IBteOrdRspOrdpWandler
+    {
+        IList<Ordp> Wandle(ServerParameter serverParameter, int ordkKeyOrdk, IList<BteOrdRspPosition> positionen);
+    }
+}

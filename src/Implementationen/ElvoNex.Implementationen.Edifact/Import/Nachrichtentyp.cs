@@ -1,0 +1,10 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public enum Nachrichtentyp
+    {
+        ORDRSP,
+        PRICAT,
+        PRICATSORT,
+        DESADV
+    }
+}

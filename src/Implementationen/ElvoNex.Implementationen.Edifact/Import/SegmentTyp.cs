@@ -1,0 +1,37 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public enum SegmentTyp
+    {
+        None,
+        ALI,
+        BGM,
+        CNT,
+        CUX,
+        DTM,
+        FTX,
+        IMD,
+        LIN,
+        MOA,
+        NAD,
+        PGI,
+        PIA,
+        PRI,
+        QTY,
+        RFF,
+        TAX,
+        UNA,
+        UNB,
+        UNH,
+        UNS,
+        UNT,
+        UNZ,
+        ALC,
+        PCD,
+        GIN,
+        PCI,
+        PAC,
+        CPS,
+        QVR,
+        MEA
+    }
+}

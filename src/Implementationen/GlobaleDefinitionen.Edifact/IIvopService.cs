@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace GlobaleDefinitionen
+{
+    [ServiceContract]
+    public interface IIvopService : IImplementation<Ivop>
+    {
+        FehlerObjekt AktualisiereArtikeldaten(ServerParameter serverParameter);
+        FehlerObjekt AktualisiereStatus(ServerParameter serverParameter);
+    }
+}
