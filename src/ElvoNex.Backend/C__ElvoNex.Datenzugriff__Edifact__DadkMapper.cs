@@ -3,7 +3,7 @@ namespace ElvoNex.Datenzugriff
     using System;
     using System.Collections.Generic;
     using System.Data;
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
 
     /// <summary>
     /// Klasse für automatisierte Datenabbildung von »Element«n

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ElvoNex.Fabriken;
 using GlobaleDefinitionen;
 using System;
 using System.Collections.ObjectModel;

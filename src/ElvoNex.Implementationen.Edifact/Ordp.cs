@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using ElvoNex.Backend.Basis;
-using GlobaleDefinitionen.Basis;
-using GlobaleDefinitionen.Basis.Validierung;
 using ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Abbildungen.Artikel;
 
 namespace GlobaleDefinitionen

@@ -5,8 +5,6 @@ namespace ElvoNex.Implementationen
     using System.Linq;
 
     using ElvoNex.Datenzugriff;
-    using ElvoNex.Implementationen.Buchungen;
-    using ElvoNex.GlobaleDefinitionen.Basis;
     using ElvoNex.Tools;
     
     using global::GlobaleDefinitionen;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using ElvoNex;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using ElvoNex.Implementationen.Edifact.Import.BTE;
 using Implementationen;
 using GlobaleDefinitionen;

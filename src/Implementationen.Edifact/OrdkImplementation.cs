@@ -9,7 +9,7 @@ using GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Implementationen.Edifact
 {
-	public class OrdkImplementation : ImplementationenBasis<Ordk, IOrdkMapper>, IOrdkService
+	public class OrdkImplementation : ImplementationenBasis<Ordk, IOrdkMapper>, IOrdkService, INachrichtenImportImplementation<Ordk>
 	{
 		private ServerParameter _ServerParameter;
 

@@ -6,7 +6,7 @@ using GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Implementationen.Edifact
 {
-	public class OrdpImplementation : ImplementationenBasis<Ordp, IOrdpMapper>, IOrdpService
+	public class OrdpImplementation : ImplementationenBasis<Ordp, IOrdpMapper>, IOrdpService, Import.INachrichtenImportImplementation<Ordp>
 	{
 		public OrdpImplementation() : base( DatenMapperFabrik.Erzeuge<IOrdpMapper>() ) { }
 

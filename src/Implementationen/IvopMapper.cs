@@ -1,6 +1,6 @@
 namespace ElvoNex.Datenzugriff
 {
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
     using System;
     using System.Data;
 

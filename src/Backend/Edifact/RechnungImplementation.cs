@@ -60,7 +60,7 @@ namespace ElvoNex.Implementationen.Edifact
         bool _WurdeDieRechnungBereitsImportiert()
         {
             if (Fehler.HatFehler())
-                return Fehler.Fehlermeldungen.All(x => x.Fehlernummer == FehlerNummer.EintragBereitsVorhanden);
+                return Fehler.Fehlermeldungen.All(x => x.Fehlernummer == FehlerNummer.EntityWurdeBereitsImportiert);
             return false;
         }
 

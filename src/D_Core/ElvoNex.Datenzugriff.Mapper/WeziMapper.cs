@@ -1,6 +1,5 @@
 using System;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.SQLServer;
 
 namespace ElvoNex.Datenzugriff
 {

@@ -30,6 +30,11 @@ namespace ElvoNex.Implementationen.Edifact
         #endregion
 
         #region Public Methoden
+        public static IFabrik Invoke()
+        {
+            return new EdifactFabrik();
+        }
+
         public static void Reset()
         {
             _EdiOrdersNachricht = () => new EdiOrdersNachricht();

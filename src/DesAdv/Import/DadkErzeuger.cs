@@ -3,7 +3,6 @@ using System.IO;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.DesAdv.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.Fun;
 using Implementationen;
-using ElvoNex.GlobaleDefinitionen.Db;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Implementationen.Edifact.Import
@@ -32,7 +31,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 dadk_editor = (byte) parameter.Editor,
                 dadk_editdat = DatumsBereitsteller.Jetzt(),
                 dadk_lieferscheinnummer = hdrSegment.MessageNumber,
-                Status = ElementStatus.Geändert
+                Status = ElementStatus.NeuEinzufuegen
             };
         }
 

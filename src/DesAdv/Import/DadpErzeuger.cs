@@ -20,7 +20,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 dadp_editor = (byte) parameter.Editor,
                 dadp_editdat = DatumsBereitsteller.Jetzt(),
                 dadp_lieferscheinnummer = hdrSegment.MessageNumber,
-                Status = ElementStatus.Geändert
+                Status = ElementStatus.NeuEinzufuegen
             };
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen.Db;
 using ElvoNex.Implementationen.Edifact.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.DesAdv.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.Fun;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ElvoNex.Tools.Extensions;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Implementationen.Edifact.Import.DesAdv

@@ -1,22 +1,19 @@
 using System;
 using ElvoNex.Datenzugriff;
-using ElvoNex.Implementationen.Backend;
 using ElvoNex.Implementationen.Edifact.Import;
-using ElvoNex.Implementationen.ViewModels;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Tools;
 using Implementationen;
 
 namespace ElvoNex.Implementationen.Edifact
 {
-    public class InvoicImplementation : NachrichtenImportImplementation<GlobaleDefinitionen.Invoic, GlobaleDefinitionen.Ivod, GlobaleDefinitionen.Rechnung>, IInvoicService
+    public class InvoicImplementation : NachrichtenImportImplementation<global::GlobaleDefinitionen.Invoic, global::GlobaleDefinitionen.Ivod, global::GlobaleDefinitionen.Rechnung>, IInvoicService
     {
         public InvoicImplementation()
             : this(new DbSessionFactory(), new IvodImplementation(), new RechnungImplementation(), SchluesselGeneratorFabrik.ErzeugeSchluesselgenerator(typeof(IvodSchluesselGenerator)))
         {
         }
 
-        public InvoicImplementation(IDbSessionFactory factory, INachrichtenImportImplementation<GlobaleDefinitionen.Ivod> serviceKopf, INachrichtenImportImplementation<GlobaleDefinitionen.Rechnung> serviceRechnung, ISchluesselGenerator schluesselGenerator)            
+        public InvoicImplementation(IDbSessionFactory factory, INachrichtenImportImplementation<global::GlobaleDefinitionen.Ivod> serviceKopf, INachrichtenImportImplementation<global::GlobaleDefinitionen.Rechnung> serviceRechnung, ISchluesselGenerator schluesselGenerator)            
             : base(factory, serviceKopf, serviceRechnung, schluesselGenerator)
         {
         }

@@ -1,5 +1,4 @@
 using ElvoNex.Datenzugriff;
-using ElvoNex.Implementationen.Backend;
 using ElvoNex.Implementationen.Edifact.Import;
 using GlobaleDefinitionen;
 

@@ -1,8 +1,6 @@
 using System;
 using ElvoNex.Datenzugriff;
-using ElvoNex.Implementationen.Backend;
 using ElvoNex.Implementationen.Edifact.Import;
-using ElvoNex.Implementationen.ViewModels;
 using GlobaleDefinitionen;
 
 namespace Implementationen

@@ -1,7 +1,5 @@
 using ElvoNex.Datenzugriff;
-using ElvoNex.Implementationen.Backend;
 using ElvoNex.Implementationen.Edifact.Import;
-using ElvoNex.Implementationen.ViewModels;
 using GlobaleDefinitionen;
 
 namespace Implementationen

@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ElvoNex.Globaledefinitionen.WebKatalog.Backend;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
-using ElvoNex.GlobaleDefinitionen.Edi.Backend;
 using ElvoNex.Implementationen.Edifact.Fun;
 using ElvoNex.Implementationen.Edifact.Import;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.OrdRsp.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.Fun;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Backend;
-using GlobaleDefinitionen.OrderControlling.Backend;
 using GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Implementationen.Edifact.Import
@@ -129,6 +124,8 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 Positionen = new List<Ordp>(),
                 Kopf = _OrdkErzeuger.Erzeuge(_EnvSegment, _KopSegment,_Dateiname)
             };
+            _OrdRsp.Kopf.ordk_mandant = _ServerParameter.Mandant;
+            _OrdRsp.Kopf.ordk_editor = _ServerParameter.Editor;
             _OrdRspListe.Add(_OrdRsp);
         }
 

@@ -3,7 +3,6 @@ namespace GlobaleDefinitionen
     using System;
     using System.Collections.Generic;
 
-    using GlobaleDefinitionen.Interfaces;
 
 
 	public class Ivok : AbbildungBasis, IAbbildung, IAbbildungBasis, System.ComponentModel.INotifyPropertyChanged, System.ComponentModel.IDataErrorInfo

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using FileHelpers;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
 using ElvoNex.GlobaleDefinitionen.Edi;
 using GlobaleDefinitionen;
 using Implementationen;
 using ElvoNex.Implementationen.Edifact.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.Fun;
 using ElvoNex.Implementationen.Edifact.Import.Segmente.OrdRsp.Fun;
-using ElvoNex.GlobaleDefinitionen.Basis;
 
 namespace ElvoNex.Implementationen.Edifact.Import.Segmente.OrdRsp.Fun
 {
@@ -244,6 +242,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
             ordk.ordk_gln_kunde = kopSegment.BuyerEan;
             ordk.ordk_gln_lieferort = kopSegment.DeliveryEan;
             ordk.ordk_anlagedatum = DatumsBereitsteller.Jetzt();
+            ordk.ordk_editdat = DatumsBereitsteller.Jetzt();
             ordk.Status = ElementStatus.Neu;
             return ordk;
         }
@@ -271,6 +270,9 @@ namespace ElvoNex.Implementationen.Edifact.Import
             }
 
             var ordp = new Ordp();
+            ordp.ordp_mandant = serverParameter.Mandant;
+            ordp.ordp_editor = serverParameter.Editor;
+            ordp.ordp_editdat = DatumsBereitsteller.Jetzt();
             ordp.ordp_ean = linSegment.ArtikelEan;
             ordp.ordp_mwst_proz = _Mwst;
             ordp.ordp_liefertermin = _ErmittleLieferdatum(kopSegment);

@@ -29,9 +29,9 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
 
             var ordk = new Ordk
             {
-                ordk_editdat = DatumsHelper.Jetzt(),
+                ordk_editdat = DatumsBereitsteller.Jetzt(),
                 ordk_editor = serverParameter.Editor,
-                ordk_erstelldatum = DatumsHelper.Jetzt(),
+                ordk_erstelldatum = DatumsBereitsteller.Jetzt(),
                 ordk_format = "BTE",
                 ordk_nachrichtentyp = "ORDRSP",
                 ordk_key_ordk = schluessel,
@@ -52,7 +52,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
                 ordk_gln_rechnungsempfaenger = position.GlnRechnungsempfaenger,
                 ordk_gln_lieferort = position.GlnFiliale,
                 ordk_gln_warenempfaenger = position.GlnWarenempfaenger,
-                ordk_anlagedatum = DatumsHelper.Jetzt(),
+                ordk_anlagedatum = DatumsBereitsteller.Jetzt(),
                 ordk_vorl_auftrag = false,
                 ordk_nos_aktiv = false,
                 ordk_status = 0,

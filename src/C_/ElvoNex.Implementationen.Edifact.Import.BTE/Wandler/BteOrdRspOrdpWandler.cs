@@ -40,7 +40,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
             ordp.ordp_vk_waer = position.Waehrung;
             ordp.ordp_vk_soll = position.VkPreisEmpf.HasValue == true ? position.VkPreisEmpf / 100 : (decimal?)null;
             ordp.ordp_aktion = position.Aktivitaet;
-            ordp.ordp_editdat = DatumsHelper.Jetzt();
+            ordp.ordp_editdat = DatumsBereitsteller.Jetzt();
             ordp.ordp_editor = serverParameter.Editor;
             ordp.ordp_status = 0;
             ordp.Status = ElementStatus.Ok;
@@ -56,7 +56,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
             if (position.LieferdatumBis.HasValue)
                 return position.LieferdatumBis;
 
-            return DatumsHelper.Jetzt().Date;
+            return DatumsBereitsteller.Jetzt().Date;
         }
     }
 }

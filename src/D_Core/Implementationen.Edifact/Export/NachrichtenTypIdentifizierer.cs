@@ -20,5 +20,8 @@ namespace ElvoNex.Implementationen.Edifact.Export
         public static SummenKennzeichner AnzahlnachrichtBestellpositionen = new SummenKennzeichner("42");
 
         public static SummenKennzeichner Bestellmenge = new SummenKennzeichner("57");
+
+        public static SummenKennzeichner GesamtMenge = new SummenKennzeichner("1");
+        public static SummenKennzeichner AnzahlPositionen = new SummenKennzeichner("2");
     }
 }

@@ -1,4 +1,3 @@
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 
 namespace GlobaleDefinitionen
 {

@@ -4,7 +4,7 @@ using Implementationen;
 
 namespace ElvoNex.Implementationen.Edifact.Import
 {
-    public class FunDesAdvDateiImportierer : Basisklasse.DateiImportiererBasis, IEdifactDateiImportierer
+    public class FunDesAdvDateiImportierer : DateiImportiererBasis, IEdifactDateiImportierer
     {
         public readonly ISegmentImportierer _SegmentImportierer;
 

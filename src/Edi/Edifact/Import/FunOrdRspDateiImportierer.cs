@@ -4,7 +4,7 @@ using Implementationen;
 
 namespace ElvoNex.Implementationen.Edifact.Import
 {
-    public class FunOrdRspDateiImportierer : Basisklasse.DateiImportiererBasis, IEdifactDateiImportierer
+    public class FunOrdRspDateiImportierer : DateiImportiererBasis, IEdifactDateiImportierer
     {
         public readonly ISegmentImportierer _SegmentImportierer;
 

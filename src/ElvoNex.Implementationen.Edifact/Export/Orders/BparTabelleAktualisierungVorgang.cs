@@ -1,5 +1,3 @@
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
-
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Fabriken;
 

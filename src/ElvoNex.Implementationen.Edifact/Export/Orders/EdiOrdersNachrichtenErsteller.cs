@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ElvoNex.FTP;
-using ElvoNex.Globaledefinitionen.WebKatalog;
 using ElvoNex.GlobaleDefinitionen.Edi;
-using ElvoNex.Implementationen.Mail;
 using ElvoNex.Resourcen;
 
 using GlobaleDefinitionen;

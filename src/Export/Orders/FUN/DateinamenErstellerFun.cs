@@ -1,5 +1,6 @@
 using System;
 using Implementationen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Implementationen.Edifact.Export.Orders.FUN
 {

@@ -6,7 +6,6 @@ namespace GlobaleDefinitionen
     using System.Runtime.CompilerServices;
     using System.Runtime.Serialization;
 
-    using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 
     /// <summary>
     /// Abbildung zur Tabelle Dadp

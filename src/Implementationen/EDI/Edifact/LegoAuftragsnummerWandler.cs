@@ -5,7 +5,6 @@ using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen.Extensions;
 using GlobaleDefinitionen;
 using Implementationen;
-using ElvoNex.GlobaleDefinitionen.Db;
 
 namespace Implementationen.EDI.Edifact
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
-using ElvoNex.Backend.Basis;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Interfaces;
-using GlobaleDefinitionen.Interfaces.Validierungen;
-using ElvoNex.Implementationen.Datenzugriff.Dapper;
-using ElvoNex.Implementationen.Pruefungen;
 using ElvoNex.Tools;
 
 namespace ElvoNex.Datenzugriff

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
-using ElvoNex.Backend.Basis;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Interfaces;
-using GlobaleDefinitionen.Interfaces.Validierungen;
-using ElvoNex.Implementationen.Datenzugriff.Dapper;
-using ElvoNex.Implementationen.Pruefungen;
 
 namespace ElvoNex.Datenzugriff
 {

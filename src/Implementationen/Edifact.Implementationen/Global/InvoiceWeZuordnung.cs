@@ -1,5 +1,4 @@
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

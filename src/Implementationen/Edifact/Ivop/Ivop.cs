@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Basis.Darstellung.Ressourcen;
-using ElvoNex.Basis.Validator;
-using GlobaleDefinitionen.Basis.Backend;
-using GlobaleDefinitionen.Interfaces;
 using Implementationen;
 
 namespace GlobaleDefinitionen

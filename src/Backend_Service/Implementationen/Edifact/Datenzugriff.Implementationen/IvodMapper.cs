@@ -1,4 +1,3 @@
-using ElvoNex.Globaledefinitionen.Basis.Shared;
 using GlobaleDefinitionen;
 using System;
 using System.Data;

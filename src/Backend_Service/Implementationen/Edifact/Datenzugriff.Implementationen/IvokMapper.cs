@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ElvoNex.Globaledefinitionen.Basis.Shared;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -1,5 +1,6 @@
 using ElvoNex.Datenzugriff;
 using Implementationen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Implementationen.Edifact.Export.NachrichtenTypen
 {

@@ -1,8 +1,6 @@
 using ElvoNex.Datenzugriff;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend;
-using ElvoNex.GlobaleDefinitionen.Basis;
 using GlobaleDefinitionen;
+using GlobaleDefinitionen.Fabriken;
 
 namespace ElvoNex.Implementationen.Edifact.Export.Orders
 {
@@ -32,7 +30,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
         OrdersTabelleAktualisierungVorgangBase<Bkop, IBkopService>,
         IOrdersTabellenAktualisierungsVorgang
     {
-        public BkopTabelleAktualisierungVorgang() : this(Fabriken.ArtikelverwaltungFabrik().Erzeuge<IBkopService>())
+        public BkopTabelleAktualisierungVorgang() : this(ArtikelverwaltungFabrik.Invoke().Erzeuge<IBkopService>())
         {
         }
 
@@ -52,7 +50,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
         OrdersTabelleAktualisierungVorgangBase<Bpag, IBpagService>,
         IOrdersTabellenAktualisierungsVorgang
     {
-        public BpagTabelleAktualisierungVorgang() : this(Fabriken.ArtikelverwaltungFabrik().Erzeuge<IBpagService>())
+        public BpagTabelleAktualisierungVorgang() : this(ArtikelverwaltungFabrik.Invoke().Erzeuge<IBpagService>())
         {
         }
 

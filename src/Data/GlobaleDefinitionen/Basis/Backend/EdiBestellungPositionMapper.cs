@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
-using Datenzugriff;
-using ElvoNex.Implementationen.Buchungen;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -1,4 +1,5 @@
 using Implementationen;
+using GlobaleDefinitionen;
 using System;
 
 namespace ElvoNex.Implementationen.Edifact.Export.Orders.BTE

@@ -94,27 +94,4 @@ namespace ElvoNex.Implementationen.Edifact.Export
         }
     }
 
-    public class SummenKennzeichner
-    {
-        private readonly string _Kennzeichner;
-
-        public static SummenKennzeichner GesamtMenge = new SummenKennzeichner("1");
-        public static SummenKennzeichner AnzahlPositionen = new SummenKennzeichner("2");
-
-        private SummenKennzeichner(string kennzeichner)
-        {
-            _Kennzeichner = kennzeichner;
-        }
-
-        public override string ToString()
-        {
-            return _Kennzeichner;
-        }
-
-        public static implicit operator string(SummenKennzeichner kennzeichner)
-        {
-            return kennzeichner.ToString();
-        }
-    }
-
 }

@@ -3,8 +3,6 @@ using System;
 namespace GlobaleDefinitionen
 {
 	using System.Collections.Generic;
-	using GlobaleDefinitionen.Interfaces;
-	using GlobaleDefinitionen.Protokolle;
 
 	public class Ivom:
 		AbbildungBasis, IEquatable<Ivom>, IAbbildung, IAbbildungBasis, System.ComponentModel.INotifyPropertyChanged, System.ComponentModel.IDataErrorInfo

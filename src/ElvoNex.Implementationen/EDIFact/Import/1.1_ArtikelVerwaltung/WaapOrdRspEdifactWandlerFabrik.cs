@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 
-using GlobaleDefinitionen.Flags;
 using GlobaleDefinitionen.Fabriken;
 
 namespace ElvoNex.Implementationen.Edifact.Import

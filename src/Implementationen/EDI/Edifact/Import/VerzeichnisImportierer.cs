@@ -3,6 +3,7 @@ using ElvoNex.GlobaleDefinitionen.Edi;
 using GlobaleDefinitionen;
 using Implementationen;
 using GlobaleDefinitionen.Fabriken;
+using EdifactFabrik = ElvoNex.Implementationen.Edifact.EdifactFabrik;
 
 namespace Implementationen.EDI.Edifact
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
-using ElvoNex.Implementationen.Buchungen;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
-using ElvoNex.Implementationen.Buchungen;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

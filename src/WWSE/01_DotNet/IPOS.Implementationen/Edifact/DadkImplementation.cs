@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace ElvoNex.Implementationen.Edifact
 {
-    public class DadkImplementation : ImplementationenBasis<Dadk, IDadkMapper>, IDadkService
+    public class DadkImplementation : ImplementationenBasis<Dadk, IDadkMapper>, IDadkService, INachrichtenImportImplementation<Dadk>
     {
         private ServerParameter _ServerParameter;
 

@@ -2,7 +2,6 @@ using ElvoNex.Datenzugriff;
 using ElvoNex.Implementationen.Edifact.Import;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
-using Globaledefinitionen.Kernfunktionen;
 using Implementationen;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,7 +9,7 @@ using System.Linq;
 
 namespace ElvoNex.Implementationen.Edifact
 {
-    public class DadpImplementation : ImplementationenBasis<Dadp, IDadpMapper>, IDadpService
+    public class DadpImplementation : ImplementationenBasis<Dadp, IDadpMapper>, IDadpService, INachrichtenImportImplementation<Dadp>
     {
         public DadpImplementation() : base(DatenMapperFabrik.Erzeuge<IDadpMapper>())
         { }

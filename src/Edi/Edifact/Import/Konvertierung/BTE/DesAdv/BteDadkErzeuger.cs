@@ -34,7 +34,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv.BTE
                 dadk_editor = (byte) parameter.Editor,
                 dadk_editdat = DatumsBereitsteller.Jetzt(),
                 dadk_lieferscheinnummer = null,
-                Status = ElementStatus.Normal
+                Status = ElementStatus.NeuEinzufuegen
             };
         }
 

@@ -35,7 +35,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv.BTE
                 dadp_editdat = DatumsBereitsteller.Jetzt(),
                 dadp_lieferscheinnummer = position.Lieferscheinnummer,
                 dadp_referenznummer = position.Lieferscheinnummer,
-                Status = ElementStatus.Normal
+                Status = ElementStatus.NeuEinzufuegen
             };
         }
 

@@ -1,4 +1,3 @@
-using ElvoNex.Implementationen.Edifact.Import.Basisklasse;
 using Implementationen;
 
 namespace ElvoNex.Implementationen.Edifact.Import.BTE

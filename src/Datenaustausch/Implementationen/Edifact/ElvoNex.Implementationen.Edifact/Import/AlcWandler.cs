@@ -1,0 +1,9 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public class AlcWandler : OrdRspSegmentWandlerBasis
+    {
+        protected override void _LiesDieWerteAusDemSegment()
+        {
+        }
+    }
+}

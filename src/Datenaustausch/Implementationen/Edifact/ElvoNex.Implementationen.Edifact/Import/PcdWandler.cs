@@ -1,0 +1,9 @@
+namespace ElvoNex.Implementationen.Edifact.Import
+{
+    public class PcdWandler : OrdRspSegmentWandlerBasis
+    {
+        protected override void _LiesDieWerteAusDemSegment()
+        {
+        }
+    }
+}

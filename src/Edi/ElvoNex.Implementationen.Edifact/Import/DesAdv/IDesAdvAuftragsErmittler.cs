@@ -1,0 +1,6 @@
+namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
+{
+    public interface IDesAdvAuftragsErmittler : IAuftragsErmittler
+    {
+    }
+}

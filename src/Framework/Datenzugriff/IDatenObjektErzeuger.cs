@@ -1,0 +1,11 @@
+using System.Data;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IDatenObjektErzeuger<T>
+    {
+        void SetAbfrage(Abfragen abfragen);
+
+        T ErzeugeDatenObjektAus(IDataRecord datensatz);
+    }
+}

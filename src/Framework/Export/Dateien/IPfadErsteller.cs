@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IPfadErsteller
+    {
+        void ErstellePfadWennErNichtExistiert(string pfad);
+    }
+}

@@ -1,0 +1,13 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.FTP
+{
+    public interface IFtpConfigurationManager
+    {
+        void ReadConfiguration(ServerParameter serverParamter, decimal id);
+        string UploadBaseUri();
+        string UserName();
+        string Password();
+        bool UsePassive();
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.FTP
+{
+    public interface IFtpUpload
+    {
+        FehlerObjekt Upload(string auftragsNr, string dateiName, string dateiPfad, decimal edem, ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IOAuthAnmeldung
+    {
+        void MeldeAn(MailClientErstellerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen
+{
+    public enum MailClientSecureSocketOptions
+    {
+        None,
+        SslOnConnect,
+        StartTls
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    // Holt für ein Mailkonto mit OAuth-Verbindung ein Zugriffstoken (client_credentials) beim Token-Endpunkt der Einstellung "OAuthTokenAdresse".
+    public class OAuthAnmeldung : IOAuthAnmeldung
+    {
+        private readonly string _TokenAdresse;
+
+        public OAuthAnmeldung()
+            : this(ConfigurationManager.AppSettings["OAuthTokenAdresse"])
+        {
+        }
+
+        public OAuthAnmeldung(string tokenAdresse)
+        {
+            _TokenAdresse = tokenAdresse;
+        }
+
+        public void MeldeAn(MailClientErstellerParameter parameter)
+        {
+            using (var client = new WebClient())
+            {
+                var antwort = client.UploadValues(_TokenAdresse, new NameValueCollection
+                {
+                    { "grant_type", "client_credentials" },
+                    { "client_id", parameter.ClientId },
+                    { "client_secret", parameter.Passwort },
+                    { "scope", parameter.Login }
+                });
+                var token = (OAuthToken)new DataContractJsonSerializer(typeof(OAuthToken)).ReadObject(new MemoryStream(antwort));
+                parameter.Token = token.access_token;
+                parameter.TokenAblaufDatum = DateTime.Now.AddSeconds(token.expires_in);
+            }
+        }
+
+        [DataContract]
+        private class OAuthToken
+        {
+            [DataMember] public string access_token { get; set; }
+            [DataMember] public int expires_in { get; set; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBparMapper : IDatenMapper<Bpar>
+    {
+        void AktualisiereEdiDateiInfos(ServerParameter parameter, int bestNr, string dateiName);
+    }
+}

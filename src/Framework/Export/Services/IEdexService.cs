@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public interface IEdexService : IImplementation<Edex>
+    {
+        Edex ErmittleNaechsteWiederholungen(ServerParameter parameter, int bestNr, int keyLief);
+    }
+}

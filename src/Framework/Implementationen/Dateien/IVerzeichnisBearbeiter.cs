@@ -1,0 +1,10 @@
+using System;
+
+namespace Implementationen
+{
+    public interface IVerzeichnisBearbeiter
+    {
+        event EventHandler<string> MeldeAktuelleDatei;
+        void Durchlaufe(string ordner, string muster);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GlobaleDefinitionen
+{
+    public interface IAkekService
+    {
+        IList<Akek> HoleFuerZuordnungen(ServerParameter parameter, IList<int> keysAkez);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GlobaleDefinitionen
+{
+    [AttributeUsage(AttributeTargets.Property)]
+    public class MandatoryAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ExtFunctions.FileHelpers
+{
+    public class DecimalConverter : global::GlobaleDefinitionen.DecimalConverter
+    {
+    }
+}

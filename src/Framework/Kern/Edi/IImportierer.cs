@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.GlobaleDefinitionen.Edi
+{
+    public interface IImportierer
+    {
+        void Importiere(ServerParameter parameter, string dateiname);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace GlobaleDefinitionen
+{
+    public static class DatumsBereitsteller
+    {
+        public static DateTime Jetzt()
+        {
+            return DateTime.Now;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public enum EdiNachrichtTyp
+    {
+        EdiOrdersNachricht
+    }
+}

@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    public enum FehlerNummer
+    {
+        Normal = 0,
+        EintragBereitsVorhanden = 1,
+        EntityWurdeBereitsImportiert = 2,
+        OperationNichtMoeglich = 3
+    }
+}

@@ -1,0 +1,11 @@
+namespace GlobaleDefinitionen
+{
+    public enum Filtertyp
+    {
+        Normal = 0,
+        FELD = Normal,
+        Datenbank = Normal,
+        Key = Normal,
+        Gleich = Normal
+    }
+}

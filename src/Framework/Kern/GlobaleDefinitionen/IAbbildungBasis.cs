@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace GlobaleDefinitionen
+{
+    public interface IAbbildungBasis : IAbbildung, INotifyPropertyChanged
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public interface IPruefung
+    {
+        FehlerObjekt Pruefe(object element, string eigenschaft);
+    }
+}

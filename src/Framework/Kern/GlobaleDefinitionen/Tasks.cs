@@ -1,0 +1,15 @@
+namespace GlobaleDefinitionen
+{
+    public enum Tasks
+    {
+        EdiDesAdv,
+        EdiOrdRsp,
+        FunDesadv,
+        FunOrdRsp,
+        EdiInvoic,
+        EdiVersteller,
+        EdiDesadvVersteller,
+        EdiKatalogDownloaden,
+        CatalitiImportieren
+    }
+}

@@ -1,0 +1,9 @@
+using System.Text;
+
+namespace ElvoNex.Tools
+{
+    public interface ITextFileEncodingDetector
+    {
+        Encoding GetTextEncoding(string dateiname);
+    }
+}

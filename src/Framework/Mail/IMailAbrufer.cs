@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IMailAbrufer
+    {
+        Ergebnis RufeAnhaengeAb(MailClientErstellerParameter mailClientErstellerParameter, MailAbrufParameter mailAbrufParameter);
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElvoNex.Implementationen.Edifact.Import.BTE
+{
+    public interface IBteDesAdvWandler : IBteWandlerBasis<BteDesAdv>
+    {
+    }
+}
