@@ -23,7 +23,8 @@ namespace ElvoNex.SqlServerStandIn
         }
 
         /// <summary>A MySqlConnector connection string; user variables (@v of DECLARE) are always allowed, a command
-        /// need not name the open transaction, and the loopback server is spoken to without TLS unless the string says.</summary>
+        /// need not name the open transaction, and the loopback server is spoken to without TLS unless the string says;
+        /// ELVONEX_DB_PORT, as for stubs/sqlserver-standin.sh, points it at another port.</summary>
         public override string ConnectionString
         {
             get => _ConnectionString;
@@ -38,6 +39,12 @@ namespace ElvoNex.SqlServerStandIn
                 if (_ConnectionString.IndexOf("ssl", StringComparison.OrdinalIgnoreCase) < 0)
                 {
                     builder.SslMode = MySqlSslMode.None;
+                }
+                // the port of stubs/sqlserver-standin.sh, where it was started on another one
+                var port = Environment.GetEnvironmentVariable("ELVONEX_DB_PORT");
+                if (!string.IsNullOrEmpty(port))
+                {
+                    builder.Port = uint.Parse(port);
                 }
                 Inner.ConnectionString = builder.ConnectionString;
             }
