@@ -61,6 +61,7 @@ namespace ElvoNex.Datenzugriff
             return new[]
             { 
                 Abfragen.ErzeugeParameter("@WeziMandant", element.wezi_mandant), 
+                Abfragen.ErzeugeParameter("@WeziKeyWezi", element.wezi_key_wezi), 
                 Abfragen.ErzeugeParameter("@WeziKeyIvok", element.wezi_key_ivok), 
                 Abfragen.ErzeugeParameter("@WeziKeyIvod", element.wezi_key_ivod), 
                 Abfragen.ErzeugeParameter("@WeziKeyIvop", element.wezi_key_ivop), 

@@ -13,10 +13,6 @@ namespace ElvoNex.Implementationen.Edifact
         {
         }
 
-        public ExloImplementation(IExloMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
-        {
-        }
-
         public Exlo ErmittleLetztenExportFuerLieferant(ServerParameter parameter, string exporttyp, string gln)
         {
             return Mapper.ErmittleLetztenExportNachLieferant(parameter, exporttyp, gln);

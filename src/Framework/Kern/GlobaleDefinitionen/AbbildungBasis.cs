@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 
 namespace GlobaleDefinitionen
 {
+    [DataContract(IsReference = true)]
     public abstract class AbbildungBasis : IAbbildungBasis
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -25,6 +26,7 @@ namespace GlobaleDefinitionen
             get { return _ErmittleID(); }
         }
 
+        [DataMember]
         public ElementStatus Status { get; set; }
 
         protected abstract Dictionary<string, object> _ErmittleID();

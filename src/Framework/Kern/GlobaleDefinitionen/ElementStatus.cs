@@ -3,7 +3,6 @@ namespace GlobaleDefinitionen
     public enum ElementStatus
     {
         Unveraendert = 0,
-        NichtGeaendert = Unveraendert,
         Original = Unveraendert,
         Geladen = Unveraendert,
         GeladenUnveraendert = Unveraendert,
@@ -17,6 +16,7 @@ namespace GlobaleDefinitionen
         Initial = NeuEinzufuegen,
         Geaendert = 2,
         Geändert = Geaendert,
-        GeaendertAberNichtVollstaendig = 3
+        GeaendertAberNichtVollstaendig = 3,
+        NichtGeaendert = 4
     }
 }
