@@ -23,23 +23,16 @@ namespace Implementationen
 
         public SmtpClient ErstelleSmtpClient(MailClientErstellerParameter parameter)
         {
-            var client = new SmtpClient();
-            try
-            {
-                client.Connect(parameter.MailServer, parameter.MailPort, _ErmittleSecureSocketOptions(parameter.SecureSocketOptions));
-                _MeldeAn(client, parameter);
-                return client;
-            }
-            catch
-            {
-                client.Dispose();
-                throw;
-            }
+            return _VerbindeUndMeldeAn(new SmtpClient(), parameter);
         }
 
         public ImapClient ErstelleImapClient(MailClientErstellerParameter parameter)
         {
-            var client = new ImapClient();
+            return _VerbindeUndMeldeAn(new ImapClient(), parameter);
+        }
+
+        private T _VerbindeUndMeldeAn<T>(T client, MailClientErstellerParameter parameter) where T : IMailService
+        {
             try
             {
                 client.Connect(parameter.MailServer, parameter.MailPort, _ErmittleSecureSocketOptions(parameter.SecureSocketOptions));
