@@ -19,6 +19,8 @@ namespace ElvoNex.Dienste
 
         public IList<string> Oeffne()
         {
+            // Mono's WCF holds a pool thread per host while it waits; without enough of them the first call waits a minute
+            System.Threading.ThreadPool.SetMinThreads(200, 200);
             foreach (var klasse in _ErmittleDienstklassen())
             {
                 var host = new ServiceHost(klasse, new Uri(_BasisAdresse, klasse.Name));
