@@ -1,14 +1,7 @@
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
-using ElvoNex.Resourcen;
-using GlobaleDefinitionen;
-
-
 namespace ElvoNex.Implementationen.Edifact.Export.Orders.BTE
 {
-	public class OrdersNachrichtUmschlag : OrdersNachrichtUmschlagBasis
+	// Die BTE-Mail trägt dieselbe EDIFACT-Nachricht wie DCC, nur der Dateiname (DateinamenErstellerBte) ist ein anderer.
+	public class OrdersNachrichtUmschlag : DCC.OrdersNachrichtUmschlag
 	{
 		public OrdersNachrichtUmschlag()
 		{
@@ -16,24 +9,6 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.BTE
 
 		public OrdersNachrichtUmschlag(IAuftragsnummerErsteller auftragsnummerErsteller) : base(auftragsnummerErsteller)
 		{
-		}
-
-		protected override Nachricht _ErstelleNachricht(IWinWaResourcenManager resourcen, EdiBestellung bestellung, DateTime erstellungsZeit)
-		{
-			return new DCC.OrdersNachricht(_Resourcen, erstellungsZeit, bestellung, _AuftragsnummerErsteller);
-		}
-
-		protected override IEnumerable<EdiBestellung> _ErstelleBestellungen(EdiBestellung bestellung)
-		{
-			var bestellungen = bestellung.Positionen
-										.GroupBy(position => position.Fili.fili_key_fili)
-										.OrderBy(bestellPositionenFuerFiliale => bestellPositionenFuerFiliale.Key)
-										.Select(bestellPositionenFuerFiliale => new EdiBestellung
-										{
-											Positionen = new ObservableCollection<EdiBestellungPosition>(bestellPositionenFuerFiliale)
-										});
-
-			return bestellungen;
 		}
 	}
 }
