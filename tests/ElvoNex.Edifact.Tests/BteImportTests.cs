@@ -40,26 +40,33 @@ ORDRSP;AB-556;9;20240110;AUF-L-78;MOBI-1;B-2002;20240201;20240205;4098765000004;
         [Fact]
         public void BteDesAdvAusDemMailanhangWirdZuDadkUndDadpUndDieMailGeloescht()
         {
-            _Server.LegeMailAb("DESADV 4711", "LIEFERAVIS_4711.des", _DesAdv);
+            // two deliveries under one attachment name, which a file in Old from an earlier day bears too
+            Directory.CreateDirectory(Path.Combine(_Bte, "DesAdv", "Old"));
+            File.WriteAllText(Path.Combine(_Bte, "DesAdv", "Old", "LIEFERAVIS.des"), string.Empty);
+            _Server.LegeMailAb("DESADV 4711", "LIEFERAVIS.des", _DesAdv);
+            _Server.LegeMailAb("DESADV 4712", "LIEFERAVIS.des", _DesAdv.Replace("LS-4711", "LS-4712"));
             _Server.LegeMailAb("Rechnung 4711", "RECHNUNG_4711.des", _DesAdv);
 
             Assert.Equal(0, Programm.Main(new[] { "BteDesAdv" }));
+            Assert.Equal(0, Programm.Main(new[] { "BteDesAdv" }));
 
-            var kopf = TestDatenbank.Lese("SELECT * FROM dbo.dadk").Single();
-            Assert.Equal("LIEFERAVIS_4711.des", kopf["dadk_dateiname"]);
+            var koepfe = TestDatenbank.Lese("SELECT * FROM dbo.dadk ORDER BY dadk_dateiname");
+            Assert.Equal(new[] { "LIEFERAVIS.des", "LIEFERAVIS_1.des" }, koepfe.Select(k => (string)k["dadk_dateiname"]));
+            var kopf = koepfe[0];
             Assert.Equal("AB-555", kopf["dadk_nachrichtenid"]);
             Assert.Equal("4012345000009", kopf["dadk_gln_ersteller"]);
             Assert.Equal("4098765000011", kopf["dadk_gln_filiale"]);
             Assert.Equal(new DateTime(2024, 1, 15), kopf["dadk_lieferdatum"]);
-            var positionen = TestDatenbank.Lese("SELECT * FROM dbo.dadp ORDER BY dadp_key_dadp");
+            var positionen = TestDatenbank.Lese("SELECT * FROM dbo.dadp WHERE dadp_key_dadk = " + kopf["dadk_key_dadk"] + " ORDER BY dadp_key_dadp");
             Assert.Equal(new[] { 1, 2 }, positionen.Select(p => Convert.ToInt32(p["dadp_key_dadp"])));
-            Assert.All(positionen, p => Assert.Equal(Convert.ToInt32(kopf["dadk_key_dadk"]), Convert.ToInt32(p["dadp_key_dadk"])));
             Assert.Equal(new[] { "4001234567890", "4001234567906" }, positionen.Select(p => (string)p["dadp_ean"]));
             Assert.Equal(new[] { 5, 3 }, positionen.Select(p => Convert.ToInt32(p["dadp_menge"])));
             Assert.Equal("LS-4711", positionen[0]["dadp_lieferscheinnummer"]);
             Assert.Equal("00340123450000000018", positionen[0]["dadp_paketnummer"]);
-            Assert.True(File.Exists(Path.Combine(_Bte, "DesAdv", "Old", "LIEFERAVIS_4711.des")));
-            Assert.False(File.Exists(Path.Combine(_Bte, "DesAdv", "RECHNUNG_4711.des")));
+            Assert.Equal(new[] { "LS-4712", "LS-4712" }, TestDatenbank.Lese("SELECT * FROM dbo.dadp WHERE dadp_key_dadk = " + koepfe[1]["dadk_key_dadk"])
+                .Select(p => (string)p["dadp_lieferscheinnummer"]));
+            Assert.Equal(3, Directory.GetFiles(Path.Combine(_Bte, "DesAdv", "Old")).Length);
+            Assert.Empty(Directory.GetFiles(Path.Combine(_Bte, "DesAdv")));
             Assert.Equal(new[] { "Rechnung 4711" }, _Server.Posteingang());
         }
 
@@ -67,28 +74,32 @@ ORDRSP;AB-556;9;20240110;AUF-L-78;MOBI-1;B-2002;20240201;20240205;4098765000004;
         public void BteOrdRspAusDemMailanhangWirdZuOrdkUndOrdpUndDieMailNurAlsGelesenMarkiert()
         {
             TestDatenbank.FuehreAus("UPDATE dbo.mkto SET mkto_loeschen = 0");
-            _Server.LegeMailAb("ORDRSP AB-556", "AB-556.rsp", _OrdRsp);
+            // a second order (AUF-L-79) in the same file
+            var zweiterAuftrag = _OrdRsp.Split('\n').Last().Replace("AUF-L-78", "AUF-L-79").Replace("B-2002", "B-2003");
+            _Server.LegeMailAb("ORDRSP AB-556", "AB-556.rsp", _OrdRsp + "\n" + zweiterAuftrag);
 
             Assert.Equal(0, Programm.Main(new[] { "BteOrdRsp" }));
 
-            var kopf = TestDatenbank.Lese("SELECT * FROM dbo.ordk").Single();
+            var koepfe = TestDatenbank.Lese("SELECT * FROM dbo.ordk ORDER BY ordk_auftragsnummer_lieferant");
+            Assert.Equal(new[] { "B-2002", "B-2003" }, koepfe.Select(k => (string)k["ordk_auftragsnummer_haendler"]));
+            var kopf = koepfe[0];
             Assert.Equal("BTE", kopf["ordk_format"]);
             Assert.Equal("AB-556.rsp", kopf["ordk_dateiname"]);
             Assert.Equal("AUF-L-78", kopf["ordk_auftragsnummer_lieferant"]);
             Assert.Equal("B-2002", kopf["ordk_auftragsnummer_haendler"]);
             Assert.Equal(new DateTime(2024, 2, 1), kopf["ordk_liefertermin_von"]);
-            var positionen = TestDatenbank.Lese("SELECT * FROM dbo.ordp ORDER BY ordp_key_ordp");
+            var positionen = TestDatenbank.Lese("SELECT * FROM dbo.ordp WHERE ordp_key_ordk = " + kopf["ordk_key_ordk"] + " ORDER BY ordp_key_ordp");
             Assert.Equal(new[] { 1, 2 }, positionen.Select(p => Convert.ToInt32(p["ordp_key_ordp"])));
-            Assert.All(positionen, p => Assert.Equal(Convert.ToInt32(kopf["ordk_key_ordk"]), Convert.ToInt32(p["ordp_key_ordk"])));
             Assert.Equal("4001234567906", positionen[1]["ordp_ean"]);
             Assert.Equal(3, Convert.ToInt32(positionen[1]["ordp_menge"]));
             Assert.Equal(20.00m, Convert.ToDecimal(positionen[1]["ordp_ek_netto"]));
             Assert.Equal(49.99m, Convert.ToDecimal(positionen[1]["ordp_vk_soll"]));
             Assert.True(File.Exists(Path.Combine(_Bte, "OrdRsp", "Old", "AB-556.rsp")));
+            Assert.Equal("4001234567906", TestDatenbank.Lese("SELECT * FROM dbo.ordp WHERE ordp_key_ordk = " + koepfe[1]["ordk_key_ordk"]).Single()["ordp_ean"]);
             Assert.Equal(new[] { "ORDRSP AB-556 (gelesen)" }, _Server.Posteingang());
 
             Assert.Equal(0, Programm.Main(new[] { "BteOrdRsp" }));
-            Assert.Single(TestDatenbank.Lese("SELECT * FROM dbo.ordk"));
+            Assert.Equal(2, TestDatenbank.Lese("SELECT * FROM dbo.ordk").Count);
         }
 
         [Fact]

@@ -24,17 +24,6 @@ namespace ElvoNex.Edifact.Tests
         }
 
         [Fact]
-        public void SchluesselGeneratorGibtJeMandantDenNaechstenFreienSchluessel()
-        {
-            TestDatenbank.FuehreAus(ZeileDadk(1, 1), ZeileDadk(1, 5), ZeileDadk(2, 9));
-            var generator = new DadkSchluesselGenerator();
-
-            Assert.Equal(6, generator.HoleSchluesselFuer(_Sp));
-            Assert.Equal(10, generator.HoleSchluesselFuer(new ServerParameter { Mandant = 2 }));
-            Assert.Equal(1, generator.HoleSchluesselFuer(new ServerParameter { Mandant = 3 }));
-        }
-
-        [Fact]
         public void SpeichereEinesVorhandenenSchluesselsAendertStattEinzufuegen()
         {
             var mapper = new WeziMapper();

@@ -62,7 +62,7 @@ namespace Implementationen
 
             foreach (var anhang in anhaenge)
             {
-                using (var datei = File.Create(Path.Combine(mailAbrufParameter.AnhangVerzeichnis, Path.GetFileName(anhang.FileName))))
+                using (var datei = File.Create(DateiBasisOperationen.FreierDateiname(Path.Combine(mailAbrufParameter.AnhangVerzeichnis, Path.GetFileName(anhang.FileName)))))
                 {
                     anhang.Content.DecodeTo(datei);
                 }
