@@ -44,6 +44,13 @@ namespace ElvoNex.Edifact.Server
             {
                 var importierer = new VerzeichnisImportierer { TransferPfad = argumente[1], Ordner = argumente[2] };
                 var fehler = importierer.Importiere(serverParameter, argumente[3], _VerzeichnisAuftraege[auftrag]);
+                if (_VerzeichnisAuftraege[auftrag] == Tasks.EdiInvoic)
+                {
+                    // supplier from lief by the GLN, article keys from aean, then the supplier through the article where no GLN gave one
+                    fehler.AddRange(new IvokImplementation().AktualisiereLieferantendatenAusLieferantenstamm(serverParameter));
+                    fehler.AddRange(new IvopImplementation().AktualisiereArtikeldaten(serverParameter));
+                    fehler.AddRange(new IvokImplementation().AktualisiereLieferantendatenAusArtikelstamm(serverParameter));
+                }
                 Console.WriteLine(importierer.ErmittleMeldungsText());
                 return _GibAus(fehler);
             }

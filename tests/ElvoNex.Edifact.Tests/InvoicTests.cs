@@ -57,8 +57,14 @@ F;20240201;;12345;2;74.00;89.25";
         [Fact]
         public void InvoicDateiWirdZuIvodIvokIvopIvomIvorMitSummenUndZuschlaegenUndNurEinmalGelesen()
         {
+            TestDatenbank.FuehreAus(
+                "INSERT INTO dbo.lief (lief_mandant, lief_key_lief, lief_ilnummer) VALUES (1, 77, '4012345000009')",
+                "INSERT INTO dbo.aean (aean_mandant, aean_ean13, aean_ean13_bereinigt, aean_key_agru, aean_key_aaus, aean_pos_ref) VALUES " +
+                "(1, '4006381333931', '4006381333931', 500, 1, 3), (1, '4006381333955', '4006381333955', 502, 2, 5)",
+                "INSERT INTO dbo.agru (agru_mandant, agru_key_agru, agru_key_lief) VALUES (1, 500, 77), (1, 502, 78)");
             var transfer = TestDatenbank.NeuerOrdner();
-            var datei = _Importiere("INV1.ASC", _Rechnungen, transfer);
+            // 1/Y2024/2 names no supplier GLN
+            var datei = _Importiere("INV1.ASC", _Rechnungen.Replace("K;4012345000009;1;Lieferant A;RE-2", "K;;1;Lieferant A;RE-2"), transfer);
 
             var ivod = TestDatenbank.Lese("SELECT * FROM dbo.ivod").Single();
             Assert.Equal("INV1.ASC", ivod["ivod_dateiname"]);
@@ -77,6 +83,11 @@ F;20240201;;12345;2;74.00;89.25";
             Assert.Equal(5m, _Zahl(re1["ivok_zuschlag"]));    // freight line without quantity
             Assert.Equal(-3m, _Zahl(re1["ivok_abschlag"]));   // negative R
             Assert.Equal(1m, _Zahl(koepfe[1]["ivok_zuschlag"])); // positive R
+            // supplier from lief by the GLN, or through the article's agru where the invoice names no GLN
+            Assert.Equal(new[] { 77, 78 }, koepfe.Select(k => Convert.ToInt32(k["ivok_key_lief"])));
+            // article keys from aean by the cleaned EAN
+            Assert.Equal(new[] { "1/1 500/1/3", "1/2 //", "1/3 //", "2/1 502/2/5" }, TestDatenbank.Lese("SELECT * FROM dbo.ivop ORDER BY ivop_key_ivok, ivop_key_ivop")
+                .Select(p => $"{p["ivop_key_ivok"]}/{p["ivop_key_ivop"]} {p["ivop_key_agru"]}/{p["ivop_key_aaus"]}/{p["ivop_pos_ref"]}"));
 
             var positionen = TestDatenbank.Lese("SELECT * FROM dbo.ivop WHERE ivop_key_ivok = 1 ORDER BY ivop_key_ivop");
             Assert.Equal(3, positionen.Count);
@@ -165,15 +176,6 @@ F;20240201;;12345;2;74.00;89.25";
                 "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (1, 1317, '2')",
                 "INSERT INTO dbo.akek (akek_mandant, akek_key_akek, akek_key_akez, akek_key_raba, akek_rabatt, akek_additiv, akek_key_lief, akek_datum_von) VALUES (1, 1, 5, 11, 10, 0, 77, '2024-01-01')");
             _Importiere("INV1.ASC", _Rechnungen);
-            var parameter = Programm.ErzeugeServerParameter();
-
-            // supplier key from lief by GLN, article keys from aean by the cleaned EAN
-            Assert.False(new IvokImplementation().AktualisiereLieferantendatenAusLieferantenstamm(parameter).HatFehler());
-            Assert.False(new IvopImplementation().AktualisiereArtikeldaten(parameter).HatFehler());
-            Assert.All(TestDatenbank.Lese("SELECT * FROM dbo.ivok"), k => Assert.Equal(77, Convert.ToInt32(k["ivok_key_lief"])));
-            Assert.Equal(new object[] { 500, 501, null, 502 },
-                TestDatenbank.Lese("SELECT ivop_key_agru FROM dbo.ivop ORDER BY ivop_key_ivok, ivop_key_ivop")
-                    .Select(p => p["ivop_key_agru"] == null ? null : (object)Convert.ToInt32(p["ivop_key_agru"])));
 
             // first only the named invoice, then (without keys) all still open
             Assert.Equal(0, Programm.Main(new[] { "InvoicWeZuordnung", "1:2" }));
