@@ -1,7 +1,9 @@
 // SQL Server stand-in: Microsoft SQL Server can't be had here, so MariaDB takes its place. A command keeps the T-SQL
 // it is given and runs its MariaDB translation (TSqlTranslator) through MySqlConnector.
+using System;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlTypes;
 using MySqlConnector;
 
 namespace ElvoNex.SqlServerStandIn
@@ -86,6 +88,14 @@ namespace ElvoNex.SqlServerStandIn
 
         private void _Uebersetze()
         {
+            // SQL Server's DATETIME holds 1753-01-01 to 9999-12-31 and refuses other dates; MariaDB would store them
+            foreach (DbParameter parameter in _Inner.Parameters)
+            {
+                if (parameter.Value is DateTime datum && datum < new DateTime(1753, 1, 1))
+                {
+                    throw new SqlTypeException(string.Format("SqlDateTime overflow. Must be between 1/1/1753 12:00:00 AM and 12/31/9999 11:59:59 PM ({0} {1:yyyy-MM-dd}).", parameter.ParameterName, datum));
+                }
+            }
             _Inner.CommandText = CommandType == CommandType.Text ? TSqlTranslator.Translate(CommandText) : CommandText;
         }
 

@@ -71,7 +71,8 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
                     Status = ElementStatus.NeuEinzufuegen,
                     dadk_dateiname = dateiname,
                     dadk_mandant = serverParameter.Mandant,
-                    dadk_editor = (byte) serverParameter.Editor
+                    dadk_editor = (byte) serverParameter.Editor,
+                    dadk_editdat = DatumsBereitsteller.Jetzt()
                 },
                 Positionen = new List<Dadp>()
             };
@@ -97,6 +98,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
                 dadp_key_dadp = ++_AktuellePosition,
                 Status = ElementStatus.NeuEinzufuegen,
                 dadp_editor = ServerParameter.Editor,
+                dadp_editdat = DatumsBereitsteller.Jetzt(),
                 dadp_paketnummer = _ErmittlePaketnummer(),
                 dadp_lieferscheinnummer = DespatchAdvice.Kopf.dadk_lieferscheinnummer,
                 dadp_referenznummer = DespatchAdvice.Kopf.dadk_referenznummer,
