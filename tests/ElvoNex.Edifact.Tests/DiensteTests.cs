@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
 using System.ServiceModel;
 using ElvoNex.Edifact.Server;
 using ElvoNex.Implementationen.Edifact;
@@ -29,31 +27,6 @@ namespace ElvoNex.Edifact.Tests
             _Mailserver = mailserver;
             TestDatenbank.Leere("dadk", "dadp", "ordk", "ordp", "ivod", "ivok", "ivop", "ivom", "ivor", "exlo",
                 "mans", "lein", "fili", "lief", "agru", "grps", "aean", "bkop", "bpar", "bpag");
-        }
-
-        // every hosted IImplementation<T>; the first-commit mappers of these two define no _SqlSelectAlle (reached below)
-        public static IEnumerable<object[]> Implementationen() => typeof(Programm).Assembly.GetTypes()
-            .Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null
-                && _Vertrag(t) != null && t.Name != "BestellInfoImplementation" && t.Name != "EdiBestellungPositionImplementation")
-            .OrderBy(t => t.Name).Select(t => new object[] { t.FullName });
-
-        [Theory]
-        [MemberData(nameof(Implementationen))]
-        public void JedeGehosteteImplementationBeantwortetHoleAlleFuerFilter(string klassenname)
-        {
-            var klasse = typeof(Programm).Assembly.GetType(klassenname);
-            Assert.Contains(_Dienste.Basisadresse + klasse.Name, _Dienste.Adressen);
-            var vertrag = _Vertrag(klasse);
-            var kanal = typeof(DiensteTests).GetMethod(nameof(_Kanal), BindingFlags.NonPublic | BindingFlags.Instance)
-                .MakeGenericMethod(vertrag).Invoke(this, new object[] { klasse.Name });
-            try
-            {
-                Assert.IsAssignableFrom<ICollection>(vertrag.GetMethod("HoleAlleFuerFilter").Invoke(kanal, new object[] { _Sp, new List<Filterkriterium>() }));
-            }
-            catch (TargetInvocationException ausnahme)
-            {
-                throw new Xunit.Sdk.XunitException(klasse.Name + ": " + ausnahme.InnerException);
-            }
         }
 
         [Fact]
@@ -135,6 +108,9 @@ namespace ElvoNex.Edifact.Tests
         [Fact]
         public void MailkontoAnmeldungWirdAmSmtpServerGeprueftUndEinFalschesKennwortGemeldet()
         {
+            // the mail accounts themselves (logins, passwords) are no service: only the module's contracts are published
+            Assert.Contains(_Dienste.Basisadresse + "MailAusMktoSender", _Dienste.Adressen);
+            Assert.DoesNotContain(_Dienste.Basisadresse + "MktoImplementation", _Dienste.Adressen);
             var dienst = _Kanal<IMailAusMktoSender>("MailAusMktoSender");
             // mkto_passwort: "geheim" encrypted as ElvoNexCryptoProvider decrypts it
             var konto = new Mkto { mkto_mandant = 1, mkto_key_mkto = 1, mkto_bez = "Bestellversand", mkto_server = "127.0.0.1", mkto_port = _Mailserver.SmtpPort,
@@ -194,9 +170,6 @@ namespace ElvoNex.Edifact.Tests
             var bindung = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, SendTimeout = TimeSpan.FromMinutes(5) };
             return new ChannelFactory<TVertrag>(bindung, new EndpointAddress(_Dienste.Basisadresse + klasse)).CreateChannel();
         }
-
-        private static Type _Vertrag(Type klasse) =>
-            klasse.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IImplementation<>));
 
         private static List<Filterkriterium> _Filter(string feld, object wert) =>
             new List<Filterkriterium> { new Filterkriterium { Filtertyp = Filtertyp.Datenbank, Operator = Operator.Gleich, Tabellenfeld = feld, Wert = wert } };

@@ -56,7 +56,9 @@ namespace ElvoNex.Dienste
 
         private static bool _IstVertragMitOperationen(Type schnittstelle)
         {
+            // IImplementation<T> is a contract only so that the module's contracts inherit its operations: not published by itself
             return schnittstelle.IsDefined(typeof(ServiceContractAttribute), false)
+                && !(schnittstelle.IsGenericType && schnittstelle.GetGenericTypeDefinition() == typeof(global::GlobaleDefinitionen.IImplementation<>))
                 && new[] { schnittstelle }.Concat(schnittstelle.GetInterfaces()).Any(s => s.GetMethods().Any(m => m.IsDefined(typeof(OperationContractAttribute), false)));
         }
     }
