@@ -134,8 +134,16 @@ namespace ElvoNex.Edifact.Server
             {
                 var filter = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer<Dadp>(Filtertyp.Normal, Operator.Gleich, p => p.dadp_key_dadk, kopf.dadk_key_dadk) };
                 var desAdv = new DespatchAdvice { Kopf = kopf, Positionen = positionenService.HoleAlleFuerFilter(serverParameter, filter) };
-                fehler.AddRange(new DesAdvDatenAbgleicher().GleicheAb(serverParameter, desAdv, filialen));
-                fehler.AddRange(new DesAdvImplementation().Speichere(serverParameter, desAdv));
+                try
+                {
+                    fehler.AddRange(new DesAdvDatenAbgleicher().GleicheAb(serverParameter, desAdv, filialen));
+                    fehler.AddRange(new DesAdvImplementation().Speichere(serverParameter, desAdv));
+                }
+                catch (Exception ex)
+                {
+                    // one DESADV that cannot be matched does not stop the others
+                    fehler.Add(string.Format("DESADV {0} (Lieferschein {1}, Datei {2}): {3}", kopf.dadk_key_dadk, kopf.dadk_lieferscheinnummer, kopf.dadk_dateiname, ex.Message));
+                }
             }
 
             return fehler;

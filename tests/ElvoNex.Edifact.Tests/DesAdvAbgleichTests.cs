@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using ElvoNex.Edifact.Server;
 using Xunit;
@@ -58,12 +60,24 @@ UNZ+2+R1'";
             }
         }
 
-        private static void ImportiereUndGleicheAb(string desAdv, int erwarteterRueckgabewert)
+        // what the run reports on standard error
+        private static string ImportiereUndGleicheAb(string desAdv, int erwarteterRueckgabewert)
         {
             var transfer = TestDatenbank.NeuerOrdner();
             TestDatenbank.LegeDateiAn(transfer, "Import/DesAdv", "desadv.edi", desAdv);
             Assert.Equal(0, Programm.Main(new[] { "EdiDesAdv", transfer, "Import/DesAdv", "*.edi" }));
-            Assert.Equal(erwarteterRueckgabewert, Programm.Main(new[] { "DesAdvAbgleich" }));
+            var fehler = new StringWriter();
+            var vorher = Console.Error;
+            Console.SetError(fehler);
+            try
+            {
+                Assert.Equal(erwarteterRueckgabewert, Programm.Main(new[] { "DesAdvAbgleich" }));
+            }
+            finally
+            {
+                Console.SetError(vorher);
+            }
+            return fehler.ToString();
         }
 
         private static int? Zahl(object wert) => wert == null ? (int?)null : System.Convert.ToInt32(wert);
@@ -104,16 +118,26 @@ UNZ+2+R1'";
         {
             LegeAuftragAn(4711, null, "1,5001,1,100,5", "2,5001,1,100,5");
 
-            ImportiereUndGleicheAb(@"UNB+UNOC:3+4043593000015:14+4098765000004:14+240115:1200+R1'
+            // LS4710 has no positions: it is reported, and LS4711 after it is matched all the same
+            var fehler = ImportiereUndGleicheAb(@"UNB+UNOC:3+4043593000015:14+4098765000004:14+240115:1200+R1'
 UNH+1+DESADV:D:96A:UN'
+BGM+351+LS4710+9'
+NAD+SU+4043593000015::9'
+NAD+DP+4098765000011::9'
+UNT+5+1'
+UNH+2+DESADV:D:96A:UN'
 BGM+351+LS4711+9'
 RFF+ON:A4711'
 NAD+SU+4043593000015::9'
 NAD+DP+4098765000011::9'
 LIN+1++4001234567890:EN'
 QTY+12:8'
-UNT+8+1'
-UNZ+1+R1'", 0);
+UNT+8+2'
+UNZ+2+R1'", 1);
+
+            Assert.Contains("LS4710", fehler);
+            Assert.DoesNotContain("LS4711", fehler);
+            Assert.DoesNotContain(" at ", fehler);
 
             Assert.Equal(new[]
             {
