@@ -50,7 +50,7 @@ namespace ElvoNex.Edifact.Tests
                     (1, '4001234500011', 101, 1001, 1, 1), (1, '4001234500028', 101, 1001, 1, 2), (1, '4001234500035', 102, 1002, 1, 1)",
                 @"INSERT INTO dbo.bkop (bkop_mandant, bkop_bestnr, bkop_Auftragsnr, bkop_key_lief, bkop_statusWE, bkop_datum) VALUES
                     (1, 5001, 'A5001', 101, 0, '2024-02-01'), (1, 5002, 'A5002', 102, 0, '2024-02-02'), (1, 5003, 'A5003', 103, 0, '2024-02-03'),
-                    (1, 5004, 'A5004', 104, 0, '2024-02-04'), (1, 5005, 'A5005', 101, 0, '2024-02-05')",
+                    (1, 5004, 'A''5004', 104, 0, '2024-02-04'), (1, 5005, 'A5005', 101, 0, '2024-02-05')",
                 @"INSERT INTO dbo.bpar (bpar_mandant, bpar_bestnr, bpar_lfd_nr, bpar_key_agru, bpar_key_aaus, bpar_waer, bpar_kurs) VALUES
                     (1, 5001, 1, 1001, 1, 'EUR', 1), (1, 5002, 1, 1001, 1, 'EUR', 1), (1, 5002, 2, 1002, 1, 'EUR', 1),
                     (1, 5003, 1, 1001, 1, 'EUR', 1), (1, 5004, 1, 1001, 1, 'EUR', 1), (1, 5005, 1, 1001, 1, 'EUR', 1)",
@@ -58,7 +58,7 @@ namespace ElvoNex.Edifact.Tests
                     (1, 5001, 1, 1001, 1, 1, 11, 5, '2024-03-01', 12.50), (1, 5001, 1, 1001, 1, 2, 11, 3, '2024-03-01', 12.50),
                     (1, 5002, 1, 1001, 1, 1, 12, 4, '2024-03-05', 12.50), (1, 5002, 2, 1002, 1, 1, 12, 2, '2024-03-08', 19.90),
                     (1, 5003, 1, 1001, 1, 1, 11, 6, '2024-03-10', 12.50), (1, 5003, 1, 1001, 1, 2, 12, 7, '2024-03-10', 12.50),
-                    (1, 5004, 1, 1001, 1, 1, 11, 1, '2024-03-15', 12.50), (1, 5005, 1, 1001, 1, 1, 13, 9, '2024-03-20', 12.50)");
+                    (1, 5004, 1, 1001, 1, 1, 11, 1, '2024-03-15', 0.50), (1, 5005, 1, 1001, 1, 1, 13, 9, '2024-03-20', 12.50)");
         }
 
         [Fact]
@@ -108,6 +108,22 @@ namespace ElvoNex.Edifact.Tests
         }
 
         [Fact]
+        public void ZweiGleicheZeilenEinerBestellungMitSortimentEanWerdenZusammengezaehlt()
+        {
+            TestDatenbank.FuehreAus(
+                "UPDATE dbo.lein SET lein_benutze_sortiment_ean = 1",
+                "INSERT INTO dbo.bkop (bkop_mandant, bkop_bestnr, bkop_Auftragsnr, bkop_key_lief, bkop_statusWE, bkop_datum) VALUES (1, 5006, 'A5006', 101, 0, '2024-02-06')",
+                "INSERT INTO dbo.bpar (bpar_mandant, bpar_bestnr, bpar_lfd_nr, bpar_key_agru, bpar_key_aaus, bpar_waer, bpar_kurs) VALUES (1, 5006, 1, 1001, 1, 'EUR', 1), (1, 5006, 2, 1001, 1, 'EUR', 1)",
+                @"INSERT INTO dbo.bpag (bpag_mandant, bpag_bestnr, bpag_lfd_nr, bpag_key_agru, bpag_key_aaus, bpag_pos_ref, bpag_key_fili, bpag_menge, bpag_liefzeit, bpag_ek) VALUES
+                    (1, 5006, 1, 1001, 1, 1, 11, 5, '2024-03-01', 12.50), (1, 5006, 2, 1001, 1, 1, 11, 5, '2024-03-01', 12.50)");
+
+            Assert.Equal(0, Programm.Main(new[] { "EdiVersteller", "5006" }));
+
+            var segmente = _PruefeUmschlag("dcc", _EinzigeDatei("dcc", @"\.EDI$"), "4012345000009");
+            Assert.Equal("QTY+21:10:PCE PRI+AAA:12.5::EUP", _Position(segmente, "4001234500011"));
+        }
+
+        [Fact]
         public void BestellungEinesMailLieferantenKommtAlsAnhangVomMailkontoBeimSmtpServerAn()
         {
             Assert.Equal(0, Programm.Main(new[] { "EdiVersteller", "5004" }));
@@ -123,9 +139,11 @@ namespace ElvoNex.Edifact.Tests
             using (var inhalt = new MemoryStream())
             {
                 anhang.Content.DecodeTo(inhalt);
-                var segmente = _Segmente(new StreamReader(new MemoryStream(inhalt.ToArray())).ReadToEnd());
+                var text = new StreamReader(new MemoryStream(inhalt.ToArray())).ReadToEnd();
+                var segmente = _Segmente(text);
                 Assert.StartsWith("UNB+UNOC:3+" + _Mandant + ":14+4045678000006:14+", segmente[1]);
-                Assert.Equal("QTY+21:1:PCE PRI+AAA:12.5::EUP", _Position(segmente, "4001234500011"));
+                Assert.Equal("QTY+21:1:PCE PRI+AAA:0.5::EUP", _Position(segmente, "4001234500011"));
+                Assert.Contains("RFF+ON:A?'5004#1'", text);   // the apostrophe released, the segment not ended
             }
             Assert.Equal(gesendet, TestDatenbank.Lese("SELECT edex_Datei FROM dbo.edex WHERE edex_BestNr = 5004").Single()["edex_Datei"]);
         }

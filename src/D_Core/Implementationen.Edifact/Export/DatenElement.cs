@@ -21,7 +21,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
 
         private static System.Func<string, string> _ElementMitMaskiertenEdiSonderzeichen()
         {
-            return x => string.IsNullOrWhiteSpace(x) ? x : x.Replace("?", "??").Replace("+", "?+").Replace(":", "?:");
+            return x => string.IsNullOrWhiteSpace(x) ? x : x.Replace("?", "??").Replace("+", "?+").Replace(":", "?:").Replace("'", "?'");
         }
     }
 }

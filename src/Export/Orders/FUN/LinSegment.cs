@@ -23,7 +23,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.FUN
                                  _Zaehler,
                                  _Ean,
                                  _Menge.ToString(CultureInfo.InvariantCulture),
-                                 _Preis.ToString("#.##", CultureInfo.InvariantCulture)
+                                 _Preis.ToString("0.##", CultureInfo.InvariantCulture)
             );
         }
     }

@@ -6,7 +6,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
     {
         public NachrichtPreis(PreisKennzeichner preisKennzeichner, decimal betrag, string preisTyp, PreisAngabe preisAngabe) : base("PRI")
         {
-            _Elemente.Add(new DatenElement(preisKennzeichner, betrag.ToString("#.##", CultureInfo.InvariantCulture), preisTyp, preisAngabe));
+            _Elemente.Add(new DatenElement(preisKennzeichner, betrag.ToString("0.##", CultureInfo.InvariantCulture), preisTyp, preisAngabe));
         }
     }
 }

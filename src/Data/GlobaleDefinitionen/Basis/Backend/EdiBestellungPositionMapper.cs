@@ -276,7 +276,7 @@ SELECT mans_mandant, mans_ilnummer, mans_hauswaer, lief_ilnummer, lief_kurz, fil
        lief_edi_abrufart, lief_key_mkto_versand, lief_email
   INTO #temp_bestellungPositionen
   FROM #temp_positionen
-UNION
+UNION ALL
 SELECT mans_mandant, mans_ilnummer, mans_hauswaer, lief_ilnummer, lief_kurz, fili_key_fili, fili_ilnummer, fili_fili, fili_kurz, 
        agru_anr, bkop_bestnr, bkop_Auftragsnr, bkop_key_lief, bpag_menge, bpag_liefzeit, bpag_ek, bpar_waer, bpar_kurs, 
        grps_groesse, aean_ean13, edem_edem, edem_format, edex_Filialweise, lein_auftragssplitting, lein_rechnungsempfaenger_filialebene,
