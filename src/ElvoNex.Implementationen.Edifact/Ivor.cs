@@ -68,6 +68,7 @@ namespace GlobaleDefinitionen
                 && _ivor_netto_rabattbetrag == other._ivor_netto_rabattbetrag
                 && _ivor_mwst_satz == other._ivor_mwst_satz
                 && string.Equals( _ivor_rabatttext, other._ivor_rabatttext )
+                && _ivor_rabatt_prozent == other._ivor_rabatt_prozent
                 && _ivor_editdat.Equals( other._ivor_editdat );
         }
 

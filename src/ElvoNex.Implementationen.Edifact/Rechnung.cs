@@ -122,7 +122,7 @@ namespace GlobaleDefinitionen
 
         private short _ErmittleKeyIvopFuer(Ivor rabatt)
         {
-            var position = Positionen
+            var position = Positionen?
                 .FirstOrDefault(p => p.ivop_key_ivod == rabatt.ivor_key_ivod &&
                     p.ivop_key_ivok == rabatt.ivor_key_ivok && p.ivop_positionsnr == rabatt.ivor_positionsnummer);
             return (short)(position?.ivop_key_ivop ?? 0);
@@ -130,6 +130,7 @@ namespace GlobaleDefinitionen
 
         private void _TrageZuschlaegeInIvopEin()
         {
+            if (!_SindPositionenGueltig()) return;
             Positionen
                 .Each(_BerechneZuschlagFuer);
         }
@@ -153,6 +154,7 @@ namespace GlobaleDefinitionen
 
         private void _TrageSummenInIvokEin()
         {
+            if (Kopf == null) return;
             Kopf.ivok_ek_brutto = _BerechneEkBrutto();
             Kopf.ivok_ek_netto = _BerechneEkNetto();
             Kopf.ivok_menge = _BerechneMengen();
@@ -202,6 +204,7 @@ namespace GlobaleDefinitionen
 
         private decimal _BerechneZuschlagAusRechnungspositionen()
         {
+            if (!_SindPositionenGueltig()) return 0;
             var gesamtZuschlaege = Positionen
                 .Where(p => p.ivop_menge == 0 && p.ivop_gesamt_netto > 0)
                 .ToList();
@@ -226,6 +229,7 @@ namespace GlobaleDefinitionen
 
         private decimal _BerechneAbschlagAusRechnungspositionen()
         {
+            if (!_SindPositionenGueltig()) return 0;
             var gesamtAbschlaege = Positionen
                 .Where(p => p.ivop_menge == 0 && p.ivop_gesamt_netto <= 0)
                 .ToList();
@@ -235,6 +239,7 @@ namespace GlobaleDefinitionen
 
         private void _AktualisiereEditdat(ServerParameter parameter)
         {
+            if (Kopf == null) return;
             Kopf.ivok_editdat = DatumsBereitsteller.Jetzt();
             Kopf.ivok_editor = parameter.Editor;
         }
@@ -273,12 +278,10 @@ namespace GlobaleDefinitionen
         {
             unchecked
             {
-                var hashCode = Mandant.GetHashCode();
-                hashCode = (hashCode*397) ^ (Error != null ? Error.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (Kopf != null ? Kopf.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (Mwst != null ? Mwst.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ (Rabatte != null ? Rabatte.GetHashCode() : 0);
+                var hashCode = Kopf != null ? Kopf.GetHashCode() : 0;
+                hashCode = (hashCode*397) ^ (Mwst != null ? Mwst.Count : 0);
+                hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.Count : 0);
+                hashCode = (hashCode*397) ^ (Rabatte != null ? Rabatte.Count : 0);
                 return hashCode;
             }
         }

@@ -70,13 +70,19 @@ namespace ElvoNex.Implementationen.Edifact
 		private void _Importiere()
 		{
 			_ImportStream = OeffneDatei();
-			string zeile = _ImportStream.ReadLine();
-			while( zeile != null )
+			try
 			{
-				_VerarbeiteEineZeile( zeile );
-				zeile = _ImportStream.ReadLine();
+				string zeile = _ImportStream.ReadLine();
+				while( zeile != null )
+				{
+					_VerarbeiteEineZeile( zeile );
+					zeile = _ImportStream.ReadLine();
+				}
 			}
-			_SchliesseDieDatei();
+			finally
+			{
+				_SchliesseDieDatei();
+			}
 		}
 
 	    public TextReader OeffneDatei()

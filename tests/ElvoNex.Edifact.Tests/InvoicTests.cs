@@ -38,7 +38,7 @@ F;20240201;;12345;2;74.00;89.25";
 
         public InvoicTests()
         {
-            TestDatenbank.Leere("ivod", "ivok", "ivop", "ivom", "ivor", "wezi", "lief", "aean", "agru", "wkop", "wpar", "wpag", "opti", "akek");
+            TestDatenbank.Leere("ivod", "ivok", "ivop", "ivom", "ivor", "wezi", "lief", "aean", "agru", "wkop", "wpar", "wpag", "opti", "akek", "adre", "dadp");
         }
 
         private static string _Importiere(string datei, string inhalt, string transfer = null, int erwartet = 0)
@@ -116,6 +116,9 @@ F;20240201;;12345;2;74.00;89.25";
         [Fact]
         public void EineBereitsImportierteRechnungsnummerWirdUebersprungenUndDerRestDerDateiGespeichert()
         {
+            // no supplier with the GLN: the supplier address of this Mandant gives the key, not the one of Mandant 2
+            TestDatenbank.FuehreAus("INSERT INTO dbo.adre (adre_mandant, adre_typ, adre_ansart, adre_key_adre, adre_gln) VALUES " +
+                                    "(1, 1, 1, 88, '4012345000009'), (2, 1, 1, 99, '4012345000009')");
             var transfer = TestDatenbank.NeuerOrdner();
             _Importiere("INV1.ASC", _Rechnungen, transfer);
             var zweite = _Importiere("INV2.ASC", _ErneutGesendet, transfer);
@@ -126,6 +129,7 @@ F;20240201;;12345;2;74.00;89.25";
             Assert.Equal(new[] { "1/1 1/Y2024/1", "1/2 1/Y2024/2", "2/2 1/Y2024/3" },
                 koepfe.Select(k => k["ivok_key_ivod"] + "/" + k["ivok_key_ivok"] + " " + k["ivok_rechnungsnr"]));
             Assert.Equal(59.5m, _Zahl(koepfe[2]["ivok_betrag_brutto"]));
+            Assert.All(koepfe, k => Assert.Equal(88, Convert.ToInt32(k["ivok_key_lief"])));
             var positionen = TestDatenbank.Lese("SELECT * FROM dbo.ivop WHERE ivop_key_ivod = 2");
             Assert.Equal(new[] { 2 }, positionen.Select(p => Convert.ToInt32(p["ivop_key_ivok"])));
             Assert.Equal(new[] { 2 }, TestDatenbank.Lese("SELECT * FROM dbo.ivom WHERE ivom_key_ivod = 2").Select(m => Convert.ToInt32(m["ivom_key_ivok"])));
@@ -169,7 +173,10 @@ F;20240201;;12345;2;74.00;89.25";
                 "INSERT INTO dbo.agru (agru_mandant, agru_key_agru, agru_key_lief) VALUES (1, 500, 77), (1, 501, 77), (1, 502, 77)",
                 // delivery note 00LS-1 of the goods receipt matches LS-1 of the invoice without its leading zeros
                 "INSERT INTO dbo.wkop (wkop_mandant, wkop_key_wkop, wkop_Lieferschein_Lief, wkop_key_lief, wkop_Eingangsdatum) VALUES " +
-                "(1, 900, '00LS-1', 77, '2024-01-26'), (1, 901, 'LS-2', 77, '2024-01-27')",
+                "(1, 900, '00LS-1', 77, '2024-01-26'), (1, 901, 'WE-901', 77, '2024-01-27')",
+                // goods receipt 901 has its own delivery note number: LS-2 of the invoice is that of its DESADV position
+                "INSERT INTO dbo.dadp (dadp_mandant, dadp_key_dadp, dadp_key_dadk, dadp_lieferscheinnummer, dadp_we_menge, dadp_menge, dadp_best_menge, " +
+                "dadp_key_wkop, dadp_key_wpar, dadp_key_wpag, dadp_status, dadp_editor, dadp_editdat) VALUES (1, 1, 1, 'LS-2', 3, 3, 3, 901, 1, 3, 0, 1, '2024-01-27')",
                 "INSERT INTO dbo.wpar (wpar_mandant, wpar_key_wkop, wpar_key_wpar, wpar_key_agru, wpar_key_aaus) VALUES (1, 900, 1, 500, 1), (1, 900, 2, 501, 1), (1, 901, 1, 502, 1)",
                 "INSERT INTO dbo.wpag (wpag_mandant, wpag_key_wkop, wpag_key_wpar, wpag_key_wpag, wpag_pos_ref, wpag_menge, wpag_ek_brutto_anlage, wpag_ek_netto_anlage, wpag_key_akez) VALUES " +
                 "(1, 900, 1, 1, 3, 4, 30, 25, 5), (1, 900, 2, 2, 4, 1, 12, 10, NULL), (1, 901, 1, 3, 5, 3, 10, 8, NULL)",

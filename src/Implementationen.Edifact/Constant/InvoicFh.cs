@@ -14,6 +14,10 @@ namespace GlobaleDefinitionen
       {
          if (Equals(Kopf, other.Kopf))
          {
+            if (Rechnungen == null || other.Rechnungen == null)
+            {
+               return Rechnungen == other.Rechnungen && Equals(Fuss, other.Fuss);
+            }
             if (Rechnungen.All(other.Rechnungen.Contains))
             {
                if (other.Rechnungen.All(Rechnungen.Contains))
@@ -41,7 +45,7 @@ namespace GlobaleDefinitionen
          unchecked
          {
             var hashCode = (Kopf != null ? Kopf.GetHashCode() : 0);
-            hashCode = (hashCode * 397) ^ (Rechnungen != null ? Rechnungen.GetHashCode() : 0);
+            hashCode = (hashCode * 397) ^ (Rechnungen != null ? Rechnungen.Distinct().Count() : 0);
             hashCode = (hashCode * 397) ^ (Fuss != null ? Fuss.GetHashCode() : 0);
             return hashCode;
          }

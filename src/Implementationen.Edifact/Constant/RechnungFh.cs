@@ -39,9 +39,9 @@ namespace GlobaleDefinitionen
       unchecked
       {
         var hashCode = (Kopf != null ? Kopf.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (Mwst != null ? Mwst.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
-        hashCode = (hashCode * 397) ^ (Rabatte != null ? Rabatte.GetHashCode() : 0);
+        hashCode = (hashCode * 397) ^ (Mwst != null ? Mwst.Count : 0);
+        hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.Count : 0);
+        hashCode = (hashCode * 397) ^ (Rabatte != null ? Rabatte.Count : 0);
         return hashCode;
       }
     }

@@ -32,7 +32,7 @@ namespace GlobaleDefinitionen
       {
          unchecked
          {
-            return ((Kopf != null ? Kopf.GetHashCode() : 0)*397) ^ (Rechnungen != null ? Rechnungen.GetHashCode() : 0);
+            return ((Kopf != null ? Kopf.GetHashCode() : 0)*397) ^ (Rechnungen != null ? Rechnungen.Count : 0);
          }
       }
    }

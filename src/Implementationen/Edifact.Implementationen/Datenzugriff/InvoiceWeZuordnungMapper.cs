@@ -92,13 +92,6 @@ namespace ElvoNex.Datenzugriff
    AND ivop_key_ivod = ivok_key_ivod
  JOIN dbo.wkop 
     ON wkop_mandant = ivok_mandant 
-   AND CASE WHEN LEFT(wkop_Lieferschein_Lief, 1) = '0'
-	   THEN REPLACE(LTRIM(REPLACE(wkop_Lieferschein_Lief, '0', ' ')), ' ', '0')
-	   ELSE wkop_Lieferschein_Lief
-	   END = CASE WHEN LEFT(ivop_lieferschein_nr, 1) = '0'
-	   THEN REPLACE(LTRIM(REPLACE(ivop_lieferschein_nr, '0', ' ')), ' ', '0')
-	   ELSE ivop_lieferschein_nr
-	   END
   JOIN dbo.wpar 
     ON wpar_mandant = ivok_mandant 
    AND wpar_key_wkop = wkop_key_wkop

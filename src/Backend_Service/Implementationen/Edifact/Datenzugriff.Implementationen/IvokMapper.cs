@@ -23,7 +23,7 @@ namespace ElvoNex.Datenzugriff
 
             _SqlUpdateKeyLiefAusLief = @"
 UPDATE k
-   SET ivok_key_lief = ISNULL(lief_key_lief, ISNULL((SELECT DISTINCT adre_key_adre FROM dbo.adre WHERE adre_gln = ivok_gln_lieferant), 0)),
+   SET ivok_key_lief = ISNULL(lief_key_lief, ISNULL((SELECT DISTINCT adre_key_adre FROM dbo.adre WHERE adre_mandant = ivok_mandant AND adre_typ = 1 AND adre_gln = ivok_gln_lieferant), 0)),
        ivok_editdat = GETDATE(),
        ivok_editor = @IvokEditor
   FROM dbo.ivok k
