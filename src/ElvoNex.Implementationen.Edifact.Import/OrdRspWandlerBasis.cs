@@ -80,6 +80,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
             }
             catch (Exception e)
             {
+                _Wandler = null;
                 _FehlerObjekt.Add(e.Message + " " + _Segment.Typ);
             }
         }

@@ -150,7 +150,9 @@ namespace GlobaleDefinitionen
                    other._ordk_anlagedatum.Equals( _ordk_anlagedatum ) &&
                    other._ordk_editor == _ordk_editor &&
                    other._ordk_editdat.Equals( _ordk_editdat ) &&
-                   other._ordk_status == _ordk_status;
+                   other._ordk_status == _ordk_status &&
+                   other._ordk_vorl_auftrag == _ordk_vorl_auftrag &&
+                   other._ordk_nos_aktiv == _ordk_nos_aktiv;
         }
 
         public override bool Equals( object obj )

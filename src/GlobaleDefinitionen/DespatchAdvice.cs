@@ -29,7 +29,7 @@ namespace GlobaleDefinitionen
 
         public override int GetHashCode()
         {
-            return ((Kopf != null ? Kopf.GetHashCode() : 0) * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+            return ((Kopf != null ? Kopf.GetHashCode() : 0) * 397) ^ (Positionen != null ? Positionen.Count : 0);
         }
     }
 }

@@ -81,6 +81,16 @@ UNZ+2+R2'";
         }
 
         [Fact]
+        public void EineGebrocheneMengeWirdGemeldetUndDieDateiBleibt()
+        {
+            var transfer = TestDatenbank.NeuerOrdner();
+            var datei = TestDatenbank.LegeDateiAn(transfer, "Import/DesAdv", "menge.edi", _Dcc.Replace("QTY+12:5'", "QTY+12:2.5'"));
+
+            Assert.Equal(1, Programm.Main(new[] { "EdiDesAdv", transfer, "Import/DesAdv", "*.edi" }));
+            Assert.True(File.Exists(datei));
+        }
+
+        [Fact]
         public void FunDesAdvMitZweiKopfblockenGibtZweiKoepfeMitEigenenSchluesseln()
         {
             var transfer = TestDatenbank.NeuerOrdner();

@@ -74,12 +74,13 @@ UNZ+1+ECC1'";
             Assert.True(File.Exists(dcc));
         }
 
-        [Fact]
-        public void EinPositionsdatumMitUnbekanntemQualifierWirdGemeldet()
+        [Theory]
+        [InlineData("DTM+2:20240201:102", "DTM+35:20240220:102")]
+        [InlineData("QTY+21:5'", "QTY+21:5.5'")]
+        public void EinPositionsdatumMitUnbekanntemQualifierOderEineGebrocheneMengeWirdGemeldet(string segment, string fehlerhaft)
         {
             var transfer = TestDatenbank.NeuerOrdner();
-            var datei = TestDatenbank.LegeDateiAn(transfer, "Import/OrdRsp", "ORDRSP_DTM.EDI",
-                _Dcc.Replace("DTM+2:20240201:102", "DTM+35:20240220:102"));
+            var datei = TestDatenbank.LegeDateiAn(transfer, "Import/OrdRsp", "ORDRSP_DTM.EDI", _Dcc.Replace(segment, fehlerhaft));
 
             Assert.Equal(1, Programm.Main(new[] { "EdiOrdRsp", transfer, "Import/OrdRsp", "*.EDI" }));
             Assert.True(File.Exists(datei));

@@ -16,6 +16,13 @@ namespace ElvoNex.Edifact.Tests
             Assert.Equal("EN", segment.ErmittleWert(3, 1));
             Assert.Equal("Artikel + Zubehoer", segment.ErmittleWert(4, 0));
             Assert.Null(segment.ErmittleWert(9, 0));
+
+            // another release character, then back to the default for the other tests
+            new Segment("UNA:+.! '");
+            segment = new Segment("LIN+1++4001234567890:EN+Artikel !+ Zubehoer ?'");
+            new Segment("UNA:+.? '");
+            Assert.Equal("Artikel + Zubehoer ?", segment.ErmittleWert(4, 0));
+            Assert.Equal("EN", segment.ErmittleWert(3, 1));
         }
     }
 }

@@ -121,7 +121,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
                     zeichen = @"\+";
                 }
 
-                regexString = $@"({EscapeZeichen}<!\{EscapeZeichen}){zeichen}";
+                regexString = $@"(?<!{Regex.Escape(EscapeZeichen)}){zeichen}";
             }
 
             return new Regex(regexString);
@@ -155,7 +155,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
         public override bool Equals(object obj)
         {           
-            if (ReferenceEquals(null, obj) || !_PruefeObTypUndSegmenttextZueinanderPassen(obj))
+            if (ReferenceEquals(null, obj) || !(obj is Segment) || !_PruefeObTypUndSegmenttextZueinanderPassen(obj))
             {
                 return false;
             }
@@ -175,7 +175,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
         private bool _PruefeObDerTypMitDenErsten3ZeichenDesSegmenttextesUebereinstimmt(object obj)
         {
-            return Typ.ToString() == obj.ToString().Substring(0, 3);
+            return obj.ToString().Length >= 3 && Typ.ToString() == obj.ToString().Substring(0, 3);
         }
 
         private bool _PruefeObDieTypenUebereinstimmen(object obj)

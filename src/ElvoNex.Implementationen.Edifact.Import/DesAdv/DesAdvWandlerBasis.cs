@@ -86,6 +86,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             }
             catch (Exception e)
             {
+                _Wandler = null;
                 _FehlerObjekt.Add(e.Message + " " + _Segment.Typ);
             }
         }

@@ -71,7 +71,7 @@ namespace ElvoNex.Implementationen.Edifact
 
         private static void _PruefeUhrzeitLaenge()
         {
-            if (_DatumsWert.Length < 8)
+            if (_DatumsWert.Length < 12)
             {
                 throw new System.IO.InvalidDataException("DatumsZeit fehlerhaft : " + _DatumsWert);
             }

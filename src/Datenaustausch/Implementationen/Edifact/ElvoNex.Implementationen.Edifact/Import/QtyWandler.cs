@@ -9,6 +9,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
     public class QtyWandler : OrdRspSegmentWandlerBasis
     {
         private int _Menge;
+        private bool _MengeIstGanzzahl;
         private int _Typ;
 
         #region Liese-Methode
@@ -29,7 +30,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         {
             string _SMenge  = _Segment.ErmittleWert(_SegmentPositionen.QtyMenge.Gruppe,
                                                     _SegmentPositionen.QtyMenge.Element);
-            int.TryParse(_SMenge, out _Menge);
+            _MengeIstGanzzahl = int.TryParse(_SMenge, out _Menge);
 
             string _STyp    = _Segment.ErmittleWert(_SegmentPositionen.QtyTyp.Gruppe,
                                                     _SegmentPositionen.QtyTyp.Element);
@@ -46,9 +47,9 @@ namespace ElvoNex.Implementationen.Edifact.Import
             {
                 return;
             }
-            if (_Menge < 0)
+            if (_Menge < 0 || !_MengeIstGanzzahl)
             {
-                throw new InvalidDataException("Menge im Qty-Segment fehlerhaft : " + _Menge);
+                throw new InvalidDataException("Menge im Qty-Segment fehlerhaft : " + _Segment);
             }
 
             _Position.ordp_menge        = _Menge;

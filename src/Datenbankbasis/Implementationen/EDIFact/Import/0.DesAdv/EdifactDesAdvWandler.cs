@@ -398,7 +398,10 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 		private void _LiesDieBenoetigtenWerteAusDemSegment()
 		{
 			string Input = _Segment.ErmittleWert(_SegmentPositionen.QtyMenge.Gruppe, _SegmentPositionen.QtyMenge.Element);
-			int.TryParse(Input, out _Menge);
+			if (!int.TryParse(Input, out _Menge))
+			{
+				throw new InvalidDataException("Menge im Qty-Segment fehlerhaft : " + Input);
+			}
 		}
 
 		private void _TrageMengeEin()
