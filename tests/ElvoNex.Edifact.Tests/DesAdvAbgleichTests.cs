@@ -114,6 +114,26 @@ UNZ+2+R1'";
         }
 
         [Fact]
+        public void OhneZeileFuerDieFilialeDesDesAdvGehtDieOffeneZeileDerFiliale0VorDerEinerAnderenFiliale()
+        {
+            LegeAuftragAn(4711, null, "1,5001,1,200,5", "2,5001,1,0,5");
+            TestDatenbank.FuehreAus("UPDATE dbo.bpag SET bpag_eing_menge = NULL");   // nothing received yet
+
+            ImportiereUndGleicheAb(@"UNB+UNOC:3+4043593000015:14+4098765000004:14+240115:1200+R1'
+UNH+1+DESADV:D:96A:UN'
+BGM+351+LS4711+9'
+RFF+ON:A4711'
+NAD+SU+4043593000015::9'
+NAD+DP+4098765000011::9'
+LIN+1++4001234567890:EN'
+QTY+12:5'
+UNT+8+1'
+UNZ+1+R1'", 0);
+
+            Assert.Equal(new[] { "4001234567890 5 5001 4711/2 fili 0 best 5 status 2" }, Positionen("LS4711"));
+        }
+
+        [Fact]
         public void EinePositionUeberZweiAuftragszeilenWirdGeteilt()
         {
             LegeAuftragAn(4711, null, "1,5001,1,100,5", "2,5001,1,100,5");

@@ -428,7 +428,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
                 return false;
             }
 
-            return _Auftragsdaten.Groessen.Any(g => g.bpag_key_fili == _KeyFili0 && g.bpag_menge - g.bpag_eing_menge > 0);
+            return _Auftragsdaten.Groessen.Any(g => g.bpag_key_fili == _KeyFili0 && g.bpag_menge - (g.bpag_eing_menge ?? 0) > 0);
         }
 
         private IList<Bpag> _ErmittleAuftragspositionenOhneDispo(Dadp position)

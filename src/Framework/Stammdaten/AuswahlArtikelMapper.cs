@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Text.RegularExpressions;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -37,6 +38,11 @@ UPDATE dbo.aean
 
         public ObservableCollection<AuswahlArtikel> HoleAlleFuerFilterUndSortierung(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien, string sortierung)
         {
+            // ORDER BY takes no parameters: only column names, each with ASC or DESC, are let through
+            if (!string.IsNullOrEmpty(sortierung) && !Regex.IsMatch(sortierung, @"^\s*\w+(\s+(ASC|DESC))?(\s*,\s*\w+(\s+(ASC|DESC))?)*\s*$", RegexOptions.IgnoreCase))
+            {
+                throw new ArgumentException("Ungültige Sortierung: " + sortierung, nameof(sortierung));
+            }
             return _HoleAlleFuerFilter(serverParameter, filterkriterien, string.IsNullOrEmpty(sortierung) ? _SqlSelectAlle : _SqlSelectAlle + " ORDER BY " + sortierung);
         }
 

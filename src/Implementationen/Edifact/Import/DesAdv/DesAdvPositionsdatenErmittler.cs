@@ -112,7 +112,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             {
                 artikelFuerGln = artikel.ToList();
             }
-            artikelFuerZeitraum = artikelFuerGln.OrderByDescending(y => y.LieferbarVon).ToList();
+            artikelFuerZeitraum = artikelFuerGln.OrderByDescending(y => _Wandle(y.LieferbarVon)).ToList();
             List<AuswahlArtikel> artikelGueltigImZeitraum = artikelFuerZeitraum.Where(x =>
                                                                                   _Wandle(x.LieferbarVon) <= _Liefertermin &&
                                                                                   _Wandle(x.LieferbarBis) >= _Liefertermin)
