@@ -76,6 +76,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
         {
             _PruefeParameter(serverParameter);
             _ErmittleVerzeichnisse();
+            _ImportHatFehler = false;
         }
 
         private void _PruefeParameter(ServerParameter serverParameter)
@@ -183,7 +184,9 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
             }
             catch (Exception ex)
             {
+                _ImportHatFehler = true;
                 LogSchreiber.SchreibeException(ex, _ServerParameter.UserId, "IPOS");
+                _VerschiebeDatei(datei.FullName, _ErrPfad);
             }
         }
 

@@ -41,7 +41,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
         {
             unchecked
             {
-                return ((Positionen != null ? Positionen.GetHashCode() : 0) * 397) ^ (Kopf != null ? Kopf.GetHashCode() : 0);
+                return ((Positionen != null ? Positionen.Distinct().Count() : 0) * 397) ^ (Kopf != null ? Kopf.GetHashCode() : 0);
             }
         }
 

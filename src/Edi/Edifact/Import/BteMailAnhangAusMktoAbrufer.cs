@@ -97,6 +97,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         private void _Initialisiere(ServerParameter serverParameter, MailAbrufParameter mailAbrufParameter, string mailAbrufFormat)
         {
             _PruefeParameter(serverParameter, mailAbrufParameter, mailAbrufFormat);
+            _ImportHatFehler = false;
         }
 
         private void _PruefeParameter(ServerParameter serverParameter, MailAbrufParameter mailAbrufParameter, string mailAbrufFormat)

@@ -52,8 +52,8 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
             unchecked
             {
                 int hashCode = (Kopf != null ? Kopf.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Verpackungsdaten != null ? Verpackungsdaten.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Verpackungsdaten != null ? Verpackungsdaten.Count : 0);
+                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.Count : 0);
                 return hashCode;
             }
         }
