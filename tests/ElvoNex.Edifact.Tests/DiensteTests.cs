@@ -158,7 +158,7 @@ namespace ElvoNex.Edifact.Tests
             Assert.Contains("serverParameter", ergebnis.Fehler.ToString());
 
             var fehler = Assert.ThrowsAny<FaultException>(() => _Kanal<IDadkService>("DadkImplementation").HoleAlleFuerFilter(null, new List<Filterkriterium>()));
-            Assert.Contains("serverParameter", fehler.Message);
+            Assert.DoesNotContain("serverParameter", fehler.Message);   // no exception details to the caller
 
             Assert.Empty(_Kanal<IDadkService>("DadkImplementation").HoleAlleFuerFilter(_Sp, new List<Filterkriterium>()));
         }

@@ -29,7 +29,7 @@ namespace ElvoNex.Dienste
                 {
                     host.AddServiceEndpoint(vertrag, binding, string.Empty);
                 }
-                host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
+                host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = false;
                 host.Open();
                 _Hosts.Add(host);
             }

@@ -134,14 +134,14 @@ namespace ElvoNex.Implementationen.Edifact.Export
             if (string.IsNullOrWhiteSpace(server))
                 throw new ArgumentException(_WinWaResourcenManager["EsIstKeineFtpServeradresseHinterlegt"]);
 
-            var userUri = _IstSftpAdresse(server) ? new Uri(server) : new Uri(string.Format("ftp://{0}", _ErimttleLetztesSlash(server)));
+            var userUri = _IstSftpAdresse(server) ? new Uri(_ErimttleLetztesSlash(server)) : new Uri(string.Format("ftp://{0}", _ErimttleLetztesSlash(server)));
             var additionalUri = _ErmittleUri(directory);
             return new Uri(userUri, additionalUri).OriginalString;
         }
 
         bool _IstSftpAdresse(string server)
         {
-            return server.ToUpper().Contains("SFTP");
+            return server.ToUpper().StartsWith("SFTP://");
         }
 
         string _ErimttleLetztesSlash(string server)

@@ -9,19 +9,21 @@ using GlobaleDefinitionen;
 
 namespace Implementationen
 {
-    // Holt für ein Mailkonto mit OAuth-Verbindung ein Zugriffstoken (client_credentials) beim Token-Endpunkt der Einstellung "OAuthTokenAdresse".
+    // Holt für ein Mailkonto mit OAuth-Verbindung ein Zugriffstoken (client_credentials) beim Token-Endpunkt der Einstellung "OAuthTokenAdresse", für die Berechtigung der Einstellung "OAuthScope".
     public class OAuthAnmeldung : IOAuthAnmeldung
     {
         private readonly string _TokenAdresse;
+        private readonly string _Scope;
 
         public OAuthAnmeldung()
-            : this(ConfigurationManager.AppSettings["OAuthTokenAdresse"])
+            : this(ConfigurationManager.AppSettings["OAuthTokenAdresse"], ConfigurationManager.AppSettings["OAuthScope"])
         {
         }
 
-        public OAuthAnmeldung(string tokenAdresse)
+        public OAuthAnmeldung(string tokenAdresse, string scope)
         {
             _TokenAdresse = tokenAdresse;
+            _Scope = scope;
         }
 
         public void MeldeAn(MailClientErstellerParameter parameter)
@@ -33,7 +35,7 @@ namespace Implementationen
                     { "grant_type", "client_credentials" },
                     { "client_id", parameter.ClientId },
                     { "client_secret", parameter.Passwort },
-                    { "scope", parameter.Login }
+                    { "scope", _Scope }
                 });
                 var token = (OAuthToken)new DataContractJsonSerializer(typeof(OAuthToken)).ReadObject(new MemoryStream(antwort));
                 parameter.Token = token.access_token;

@@ -137,7 +137,7 @@ namespace Implementationen.EDI.Edifact
                 return auftragsnummer.ErsetzenAb(legoIndex, "#" );
             }
 
-            return auftragsnummer.Substring(0, (auftragsnummer.Length - suchtext.Length));
+            return auftragsnummer.Substring(0, legoIndex);
         }
     }
 }

@@ -32,6 +32,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
     public EdiBestellungPositionImplementation(IEdiBestellungPositionMapper mapper, IDbSessionFactory sessionFactory)
       : base(mapper, sessionFactory)
     {
+      _BestellInfoService = new BestellInfoImplementation();
     }
 
     [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
