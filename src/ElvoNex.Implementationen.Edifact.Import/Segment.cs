@@ -15,7 +15,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         public static string ElementTrenner { get; set; }
         public static string GruppenTrenner { get; set; }
         public static string EscapeZeichen { get; set; }
-        public static string SegmenteendeZeichen { get; set; }
+        public static string SegmentendeZeichen { get; set; }
         public static string DezimalTrenner { get; set; }
 
         public SegmentTyp Typ { get; set; }
@@ -51,9 +51,9 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 var typ = _SegmentText.Substring(0, 3);
                 Typ = (SegmentTyp)System.Enum.Parse(typeof(SegmentTyp), typ);
             }
-            catch (System.Exception fo)
+            catch (System.Exception fehler)
             {
-                LogSchreiber.SchreibeLogEintrag(LogLevel.Error, "SegmentTyp nicht vorhanden!: " + _SegmentText, "Import", "Edifact", fo);
+                LogSchreiber.SchreibeLogEintrag(LogLevel.Error, "SegmentTyp nicht vorhanden!: " + _SegmentText, "Import", "Edifact", fehler);
             }
         }
     
@@ -68,7 +68,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
             GruppenTrenner = _SegmentText.Substring(4, 1);
             DezimalTrenner = _SegmentText.Substring(5, 1);
             EscapeZeichen = _SegmentText.Substring(6, 1);
-            SegmenteendeZeichen = _SegmentText.Substring(8, 1);
+            SegmentendeZeichen = _SegmentText.Substring(8, 1);
         }
         
         private void _ErmittleDatensegmente()

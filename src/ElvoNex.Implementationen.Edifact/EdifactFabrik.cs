@@ -18,7 +18,7 @@ namespace ElvoNex.Implementationen.Edifact
         internal static Func<IEdiOrdersFtpUpload> _EdiOrdersFtpUpload = () => new EdiOrdersFtpUpload();
         internal static Func<IEdiOrdersEmailVersenden> _EdiOrdersEmailVersenden = () => new EdiOrdersEmailVersenden();
         internal static Func<IEdiOrdersNachricht> _EdiOrdersNachricht = () => new EdiOrdersNachricht();
-        internal static Func<IEdiOrdersNachricht> _EdiOrdersNachrichtFu = () => new EdiOrdersNachricht(new Export.Orders.FUN.DateinamenErstellerFun(), new OrdersNachrichtUmschlagFabrik(), new WinWaResourcenManager());
+        internal static Func<IEdiOrdersNachricht> _EdiOrdersNachrichtFun = () => new EdiOrdersNachricht(new Export.Orders.FUN.DateinamenErstellerFun(), new OrdersNachrichtUmschlagFabrik(), new WinWaResourcenManager());
         internal static Func<IEdiOrdersNachricht> _EdiOrdersNachrichtBte = () => new EdiOrdersNachricht(new Export.Orders.BTE.DateinamenErstellerBte(), new OrdersNachrichtUmschlagFabrik(), new WinWaResourcenManager());
         internal static Func<IDateiKopierer> _DateiKopierer = () => new DateiKopierer();
         internal static Func<IDateiErsteller> _DateiErsteller = () => new DateiErsteller();
@@ -95,7 +95,7 @@ namespace ElvoNex.Implementationen.Edifact
                     return null;
                 }
                 if (parameterText == "FUN")
-                    return (T)_EdiOrdersNachrichtFu();
+                    return (T)_EdiOrdersNachrichtFun();
                 if (parameterText == "BTE")
                     return (T)_EdiOrdersNachrichtBte();
                 return (T)_EdiOrdersNachricht();

@@ -65,9 +65,9 @@ namespace ElvoNex.Implementationen.Edifact
 
                 return Ergebnis.Erfolg();
             }
-            catch (Exception fo)
+            catch (Exception fehler)
             {
-                return _BehandleException(serverParameter, fo);
+                return _BehandleException(serverParameter, fehler);
             }
         }
 
@@ -83,9 +83,9 @@ namespace ElvoNex.Implementationen.Edifact
 
                 return Ergebnis.Erfolg();
             }
-            catch (Exception fo)
+            catch (Exception fehler)
             {
-                return _BehandleException(serverParameter, fo);
+                return _BehandleException(serverParameter, fehler);
             }
         }
 

@@ -226,24 +226,24 @@ namespace ElvoNex.Implementationen
             var ekNettoZuVor = ekBruttoWareneingang;
             decimal ekBruttoOderZuvor = ekBruttoWareneingang;
             var anreizpraemieSumme = 0.0m;
-            decimal rabattProzent;
+            decimal rabattBetrag;
 
             foreach (var rabatt in rabatte)
             {
                 if (rabatt.akek_additiv)
                 {
-                    rabattProzent = ekNettoZuVor * rabatt.akek_rabatt / 100;
+                    rabattBetrag = ekNettoZuVor * rabatt.akek_rabatt / 100;
                 }
                 else
                 {
-                    rabattProzent = ekBruttoOderZuvor * rabatt.akek_rabatt / 100;
+                    rabattBetrag = ekBruttoOderZuvor * rabatt.akek_rabatt / 100;
                 }
 
-                ekBruttoOderZuvor -= rabattProzent;
+                ekBruttoOderZuvor -= rabattBetrag;
 
                 if (rabatt.akek_key_raba == 11)
                 {
-                    anreizpraemieSumme += rabattProzent;
+                    anreizpraemieSumme += rabattBetrag;
                 }
             }
 

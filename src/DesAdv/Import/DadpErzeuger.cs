@@ -14,7 +14,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 dadp_auftragsnummer_lieferant = linSegment.OrderNumberSupplier,
                 dadp_auftragsnummer_kunde = linSegment.OrderNumberBuyer,
                 dadp_paketnummer = pacSegment.UnitIdentity,
-                dadp_ean = linSegment.ArtikelIdentiifier,
+                dadp_ean = linSegment.ArtikelIdentifier,
                 dadp_menge = linSegment.DispatchQuantity,
                 dadp_mengenabweichung = linSegment.QuantityDifference,
                 dadp_editor = (byte) parameter.Editor,

@@ -18,26 +18,26 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
         private IList<Fili> _FiliListe;
         private IList<Bpag> _VerarbeiteteDisposListe;
 
-        public void InitlialisiereVerarbeiteteDisposListe()
+        public void InitialisiereVerarbeiteteDisposListe()
         {
             _VerarbeiteteDisposListe = new List<Bpag>();
         }
 
         public FehlerObjekt TrageLaufendeNummernEin(DespatchAdvice desAdv, Auftragsdaten auftragsdaten, String kundenauftragsnummer, String lieferantenauftragsnummer, IList<Fili> filiListe)
         {
-            _UbernehmeParameter(desAdv, auftragsdaten, kundenauftragsnummer, lieferantenauftragsnummer, filiListe);
+            _UebernehmeParameter(desAdv, auftragsdaten, kundenauftragsnummer, lieferantenauftragsnummer, filiListe);
             FehlerObjekt fehler = _PruefeAuftrag(auftragsdaten);
             if (fehler.HatFehler())
             {
                 return fehler;
             }
 
-            _MerkeOffeneDisposINAuftragsdaten(auftragsdaten);
+            _MerkeOffeneDisposInAuftragsdaten(auftragsdaten);
             _UebertrageVerarbeiteteDisposInAuftragsdaten(auftragsdaten);
             return _TrageLaufendeNummernEin();
         }
 
-        private void _UbernehmeParameter(DespatchAdvice desAdv, Auftragsdaten auftragsdaten, String kundenauftragsnummer, String lieferantenauftragsnummer, IList<Fili> filiListe)
+        private void _UebernehmeParameter(DespatchAdvice desAdv, Auftragsdaten auftragsdaten, String kundenauftragsnummer, String lieferantenauftragsnummer, IList<Fili> filiListe)
         {
             _DesAdv = desAdv;
             _Auftragsdaten = auftragsdaten;
@@ -46,7 +46,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             _FiliListe = filiListe;
 
             if (_VerarbeiteteDisposListe == null) {
-                InitlialisiereVerarbeiteteDisposListe();
+                InitialisiereVerarbeiteteDisposListe();
             }
         }
 
@@ -66,7 +66,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             return fehler;
         }
 
-        private void _MerkeOffeneDisposINAuftragsdaten(Auftragsdaten auftragsdaten)
+        private void _MerkeOffeneDisposInAuftragsdaten(Auftragsdaten auftragsdaten)
         {
             auftragsdaten.Groessen.ToList().ForEach(x => x.OffeneDispo = (int)(x.bpag_menge - (x.bpag_eing_menge ?? 0)));
         }
@@ -148,7 +148,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             List<Dadp> desAdvPositionenOhneDispo = new List<Dadp>();
             foreach (Bpag auftragsPosition in auftragsPositionen)
             {
-                bool keineOffeneDispo = _AusftragsPositionOhneOffeneDispo(auftragsPosition);
+                bool keineOffeneDispo = _AuftragsPositionOhneOffeneDispo(auftragsPosition);
                 if (keineOffeneDispo)
                 {
                     position.dadp_bestnr = auftragsPosition.bpag_bestnr;
@@ -379,9 +379,9 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             return _ErmittleAuftragspositionenAus(position, _HoleAuftragsdatenFuerFiliale);
         }
 
-        private IList<Bpag> _ErmittleAuftragspositionenAus(Dadp position, Func<Dadp, int?, IList<Bpag>> functocall)
+        private IList<Bpag> _ErmittleAuftragspositionenAus(Dadp position, Func<Dadp, int?, IList<Bpag>> holeAuftragspositionen)
         {
-            IList<Bpag> auftragsPositionen = functocall(position, _DesAdv.Kopf.dadk_key_fili);
+            IList<Bpag> auftragsPositionen = holeAuftragspositionen(position, _DesAdv.Kopf.dadk_key_fili);
             if (!_AuftragsPositionenSindLeer(auftragsPositionen))
             {
                 return auftragsPositionen;
@@ -390,7 +390,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             if (_Auftragsdaten.Kopf.bkop_key_fili_lieferort > 0
                 && _Auftragsdaten.Kopf.bkop_key_fili_lieferort != _DesAdv.Kopf.dadk_key_fili)
             {
-                auftragsPositionen = functocall(position, _Auftragsdaten.Kopf.bkop_key_fili_lieferort);
+                auftragsPositionen = holeAuftragspositionen(position, _Auftragsdaten.Kopf.bkop_key_fili_lieferort);
             }
 
             if (!_AuftragsPositionenSindLeer(auftragsPositionen))
@@ -400,7 +400,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
             if (_IstLieferortNichtEingetragenAberEsGibtDisposFuerFiliale0())
             {
-                auftragsPositionen = functocall(position, _KeyFili0);
+                auftragsPositionen = holeAuftragspositionen(position, _KeyFili0);
             }
 
             if (!_AuftragsPositionenSindLeer(auftragsPositionen))
@@ -410,14 +410,14 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
             foreach (Fili fili in _FiliListe.Where(x => x.fili_key_fili != _Auftragsdaten.Kopf.bkop_key_fili_lieferort && x.fili_key_fili != _DesAdv.Kopf.dadk_key_fili && x.fili_key_fili > 0))
             {
-                auftragsPositionen = functocall(position, fili.fili_key_fili);
+                auftragsPositionen = holeAuftragspositionen(position, fili.fili_key_fili);
                 if (!_AuftragsPositionenSindLeer(auftragsPositionen))
                 {
                     return auftragsPositionen;
                 }
             }
 
-            auftragsPositionen = functocall(position, _KeyFili0);
+            auftragsPositionen = holeAuftragspositionen(position, _KeyFili0);
             return auftragsPositionen;
         }
 
@@ -513,7 +513,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
                 .ToList();
         }
 
-        private bool _AusftragsPositionOhneOffeneDispo(Bpag auftragsPosition) => auftragsPosition.bpag_menge <= (auftragsPosition.bpag_eing_menge ?? 0);
+        private bool _AuftragsPositionOhneOffeneDispo(Bpag auftragsPosition) => auftragsPosition.bpag_menge <= (auftragsPosition.bpag_eing_menge ?? 0);
 
         private bool _AuftragsPositionenSindLeer(IEnumerable<Bpag> auftragsPositionen) => auftragsPositionen == null || !auftragsPositionen.Any();
         

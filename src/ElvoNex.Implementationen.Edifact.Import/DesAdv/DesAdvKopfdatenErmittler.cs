@@ -33,7 +33,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             _Fehler = new FehlerObjekt();
 
             _ErmittleLieferant();
-            _ErmittelFililale();
+            _ErmittelFiliale();
 
             return _Fehler;
         }
@@ -53,7 +53,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             _ServerParameter = serverParameter;
         }
 
-        private void _ErmittelFililale()
+        private void _ErmittelFiliale()
         {
             var filialeGln = _ErmittleGlnFuerFiliale();
             if (string.IsNullOrWhiteSpace(filialeGln))

@@ -104,11 +104,11 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 			}
 			else
 			{
-				_TageDatumInPositionEin();
+				_TragDasDatumInDerPositionEin();
 			}
 		}
 
-		private void _TageDatumInPositionEin()
+		private void _TragDasDatumInDerPositionEin()
 		{
 			switch (_DatumsFunktion)
 			{
@@ -163,7 +163,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 		protected override void _LiesDieWerteAusDemSegment()
 		{
 			_LiesDieBenoetigtenWerteAusDemSegment();
-			_TragePakettnummerEin();
+			_TragePaketnummerEin();
 		}
 
 		private void _LiesDieBenoetigtenWerteAusDemSegment()
@@ -171,7 +171,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 			_Gin = _Segment.ErmittleWert(_SegmentPositionen.Gin.Gruppe, _SegmentPositionen.Gin.Element);
 		}
 
-		private void _TragePakettnummerEin()
+		private void _TragePaketnummerEin()
 		{
 			if (string.IsNullOrEmpty(_Gin))
 			{
@@ -431,8 +431,8 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
 		private void _BestimmeDieWerteAusDemSegment()
 		{
-			_ReferenzArt = _Segment.ErmittleWert(_SegmentPositionen.DtmDatumsFunktion.Gruppe, _SegmentPositionen.DtmDatumsFunktion.Element);
-			_ReferenzWert = _Segment.ErmittleWert(_SegmentPositionen.DtmDatumsWert.Gruppe, _SegmentPositionen.DtmDatumsWert.Element);
+			_ReferenzArt = _Segment.ErmittleWert(_SegmentPositionen.RffReferenzArt.Gruppe, _SegmentPositionen.RffReferenzArt.Element);
+			_ReferenzWert = _Segment.ErmittleWert(_SegmentPositionen.RffReferenzWert.Gruppe, _SegmentPositionen.RffReferenzWert.Element);
 		}
 
 		private void _SpeicherDieReferenz()
@@ -593,7 +593,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 		protected override void _LiesDieWerteAusDemSegment()
 		{
 			_LiesDieAnzahlDerSegmenteAusDemSegmentAus();
-			_SpeichereDieAnzahlDerSegmenteInDerOrdRsp();
+			_SpeichereDieAnzahlDerSegmenteInDerDesAdv();
 		}
 
 		private void _LiesDieAnzahlDerSegmenteAusDemSegmentAus()
@@ -602,7 +602,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 			int.TryParse(Input, out _AnzahlSegmente);
 		}
 
-		private void _SpeichereDieAnzahlDerSegmenteInDerOrdRsp()
+		private void _SpeichereDieAnzahlDerSegmenteInDerDesAdv()
 		{
 			if (_AnzahlSegmente < 0)
 			{

@@ -120,7 +120,7 @@ namespace ElvoNex.Implementationen.Edifact
         {
             return new Ivor
             {
-                ivor_kennzeichen = rabatt.IvopSatzart,
+                ivor_kennzeichen = rabatt.IvorSatzart,
                 ivor_lfdnr = lfdnr,
                 ivor_positionsnummer = rabatt.IvorPositionsnummer,
                 ivor_rechnungsnr = rabatt.IvorRechnungsnr,

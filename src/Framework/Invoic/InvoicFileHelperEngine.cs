@@ -22,7 +22,7 @@ namespace ElvoNex.Implementationen.Edifact
             var satz = _Lies<IvoprFh>(zeile);
             return new IvorFh
             {
-                IvopSatzart = satz.IvoprSatzart,
+                IvorSatzart = satz.IvoprSatzart,
                 IvorPositionsnummer = satz.IvoprPositionsnummer,
                 IvorRechnungsnr = satz.IvoprRechnungsnr,
                 IvorRabattkenner = satz.IvoprRabattkenner,

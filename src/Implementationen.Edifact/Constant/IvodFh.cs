@@ -9,7 +9,7 @@ namespace GlobaleDefinitionen
     ///  Satzart des Datensatzes, Aufbau der Daten und der zugehörige Satzerkennungscode 
     ///  werden in den technischen Spezifikationen bzw. Anlagen beschrieben
     /// </summary>
-    public String IvokSatzart;
+    public String IvodSatzart;
     /// <summary>
     /// Datum der Erstellung im Format JJJJMMTT 
     /// </summary>
@@ -29,7 +29,7 @@ namespace GlobaleDefinitionen
 
     protected bool Equals(IvodFh other)
     {
-      return string.Equals(IvokSatzart, other.IvokSatzart) && IvodAnlagedatum.Equals(other.IvodAnlagedatum) && string.Equals(IvodKennzeichen, other.IvodKennzeichen) && IvodMitgliedsnummer == other.IvodMitgliedsnummer && IvodLfdnr == other.IvodLfdnr && string.Equals(IvodVersion, other.IvodVersion);
+      return string.Equals(IvodSatzart, other.IvodSatzart) && IvodAnlagedatum.Equals(other.IvodAnlagedatum) && string.Equals(IvodKennzeichen, other.IvodKennzeichen) && IvodMitgliedsnummer == other.IvodMitgliedsnummer && IvodLfdnr == other.IvodLfdnr && string.Equals(IvodVersion, other.IvodVersion);
     }
 
     public override bool Equals(object obj)
@@ -47,7 +47,7 @@ namespace GlobaleDefinitionen
     {
       unchecked
       {
-        var hashCode = IvokSatzart != null ? IvokSatzart.GetHashCode() : 0;
+        var hashCode = IvodSatzart != null ? IvodSatzart.GetHashCode() : 0;
         hashCode = (hashCode * 397) ^ IvodAnlagedatum.GetHashCode();
         hashCode = (hashCode * 397) ^ (IvodKennzeichen != null ? IvodKennzeichen.GetHashCode() : 0);
         hashCode = (hashCode * 397) ^ IvodMitgliedsnummer;

@@ -10,7 +10,7 @@ namespace GlobaleDefinitionen
     ///  Satzart des Datensatzes, Aufbau der Daten und der zugehörige 
     ///  Satzerkennungscode werden in den technischen Spezifikationen bzw. Anlagen beschrieben
     /// </summary>
-    public String IvopSatzart;
+    public String IvorSatzart;
     public Int16 IvorPositionsnummer;
     /// <summary>
     ///Rechnung enthält eine Rechnungsnr! Die Lieferanten-Rechnungsnr für den KH Rechnungskey.
@@ -53,7 +53,7 @@ namespace GlobaleDefinitionen
         return false;
       if (ReferenceEquals(this, other))
         return true;
-      return string.Equals(IvopSatzart, other.IvopSatzart) && IvorPositionsnummer == other.IvorPositionsnummer && string.Equals(IvorRechnungsnr, other.IvorRechnungsnr) && string.Equals(IvorRabattkenner, other.IvorRabattkenner) && IvorPositionsbetrag == other.IvorPositionsbetrag && IvorMwstSatz == other.IvorMwstSatz && IvorRabattprozent == other.IvorRabattprozent && string.Equals(IvorRabatttext, other.IvorRabatttext);
+      return string.Equals(IvorSatzart, other.IvorSatzart) && IvorPositionsnummer == other.IvorPositionsnummer && string.Equals(IvorRechnungsnr, other.IvorRechnungsnr) && string.Equals(IvorRabattkenner, other.IvorRabattkenner) && IvorPositionsbetrag == other.IvorPositionsbetrag && IvorMwstSatz == other.IvorMwstSatz && IvorRabattprozent == other.IvorRabattprozent && string.Equals(IvorRabatttext, other.IvorRabatttext);
     }
 
     public override bool Equals(object obj)
@@ -71,7 +71,7 @@ namespace GlobaleDefinitionen
     {
       unchecked
       {
-        var hashCode = IvopSatzart != null ? IvopSatzart.GetHashCode() : 0;
+        var hashCode = IvorSatzart != null ? IvorSatzart.GetHashCode() : 0;
         hashCode = (hashCode * 397) ^ IvorPositionsnummer.GetHashCode();
         hashCode = (hashCode * 397) ^ (IvorRechnungsnr != null ? IvorRechnungsnr.GetHashCode() : 0);
         hashCode = (hashCode * 397) ^ (IvorRabattkenner != null ? IvorRabattkenner.GetHashCode() : 0);

@@ -70,15 +70,15 @@ namespace ElvoNex.Implementationen.Edifact.Export
             return true;
         }
 
-        public void ReadConfiguration(ServerParameter serverParamter, decimal id)
+        public void ReadConfiguration(ServerParameter serverParameter, decimal id)
         {
-            ReadConfiguration(serverParamter, id, Tasks.EdiVersteller);
+            ReadConfiguration(serverParameter, id, Tasks.EdiVersteller);
         }
 
-        public void ReadConfiguration(ServerParameter serverParamter, decimal id, Tasks task)
+        public void ReadConfiguration(ServerParameter serverParameter, decimal id, Tasks task)
         {
-            _InitialisiereWinWaResourcenManager(serverParamter);
-            var lieferantenEdemDaten = _EdemImplementation.HoleAlleFuerFilter(serverParamter, _ErstelleFilter(id));
+            _InitialisiereWinWaResourcenManager(serverParameter);
+            var lieferantenEdemDaten = _EdemImplementation.HoleAlleFuerFilter(serverParameter, _ErstelleFilter(id));
             if (!lieferantenEdemDaten.HatElemente())
                 return;
 
@@ -134,7 +134,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
             if (string.IsNullOrWhiteSpace(server))
                 throw new ArgumentException(_WinWaResourcenManager["EsIstKeineFtpServeradresseHinterlegt"]);
 
-            var userUri = _IstSftpAdresse(server) ? new Uri(_ErimttleLetztesSlash(server)) : new Uri(string.Format("ftp://{0}", _ErimttleLetztesSlash(server)));
+            var userUri = _IstSftpAdresse(server) ? new Uri(_ErmittleLetztesSlash(server)) : new Uri(string.Format("ftp://{0}", _ErmittleLetztesSlash(server)));
             var additionalUri = _ErmittleUri(directory);
             return new Uri(userUri, additionalUri).OriginalString;
         }
@@ -144,7 +144,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
             return server.ToUpper().StartsWith("SFTP://");
         }
 
-        string _ErimttleLetztesSlash(string server)
+        string _ErmittleLetztesSlash(string server)
         {
             return server.EndsWith("/") ? server : string.Format("{0}/", server);
         }
@@ -154,10 +154,10 @@ namespace ElvoNex.Implementationen.Edifact.Export
             if (directory.IsNullOrWhiteSpace())
                 return string.Empty;
 
-            return _ErimitteleStartSlashFuerUri(directory);
+            return _ErmittleStartSlashFuerUri(directory);
         }
 
-        string _ErimitteleStartSlashFuerUri(string directory)
+        string _ErmittleStartSlashFuerUri(string directory)
         {
             return directory.StartsWith("/") ? directory.Substring(1) : directory;
         }
@@ -169,9 +169,9 @@ namespace ElvoNex.Implementationen.Edifact.Export
             return false;
         }
 
-        void _InitialisiereWinWaResourcenManager(ServerParameter serverParamter)
+        void _InitialisiereWinWaResourcenManager(ServerParameter serverParameter)
         {
-            _WinWaResourcenManager.SetzeKulturAusSprache(serverParamter.Sprache);
+            _WinWaResourcenManager.SetzeKulturAusSprache(serverParameter.Sprache);
         }
     }
 }

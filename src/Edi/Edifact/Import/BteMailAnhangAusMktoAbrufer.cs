@@ -77,12 +77,12 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 if (!anhangsimportErgebnis.Erfolgreich())
                 {
                     _ImportHatFehler = true;
-                    var entschluesseltErgebnis = string.Format("Fehler beim Herunterladen der Anhänge vom Mail-Account '{0}'. Fehler: {1}", 
+                    var fehlermeldung = string.Format("Fehler beim Herunterladen der Anhänge vom Mail-Account '{0}'. Fehler: {1}", 
                         mailkonto.mkto_bez, anhangsimportErgebnis.Fehler);
 
                     LogSchreiber.SchreibeLogEintrag(
                         LogLevel.ERROR, 
-                        entschluesseltErgebnis,
+                        fehlermeldung,
                         _ServerParameter.UserId,
                         "IPOS");
                 }

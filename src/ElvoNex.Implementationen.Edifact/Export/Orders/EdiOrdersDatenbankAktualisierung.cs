@@ -19,7 +19,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
         public IOrdersDatei OrdersDatei { get; set; }
 
-        public ServerParameter ServerParamter { get; set; }
+        public ServerParameter ServerParameter { get; set; }
 
         public EdiOrdersDatenbankAktualisierung()
             : this(
@@ -54,7 +54,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
                                                                  {
                                                                      aktualisierungsVorgang.Initialisiere(dbZugriff);
                                                                      if (aktualisierungsVorgang.Durchfuehren(
-                                                                                     ServerParamter,
+                                                                                     ServerParameter,
                                                                                      OrdersDatei)
                                                                              == DurchFuehrungsErgebnis.Misslungen)
                                                                      {

@@ -19,7 +19,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
         public IOrdersDatei OrdersDatei { get; set; }
 
-        public ServerParameter ServerParamter { get; set; }
+        public ServerParameter ServerParameter { get; set; }
 
         public EdiOrdersFtpUpload()
             : this(
@@ -47,7 +47,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
             {
                 _OrdersDatenbankAktualisierung.FehlerObjekt = _UebertrageNachrichtZumFtpServer(ftpClient);
                 _OrdersDatenbankAktualisierung.OrdersDatei = OrdersDatei;
-                _OrdersDatenbankAktualisierung.ServerParamter = ServerParamter;
+                _OrdersDatenbankAktualisierung.ServerParameter = ServerParameter;
             }
             return _OrdersDatenbankAktualisierung;
         }
@@ -59,7 +59,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
                     OrdersDatei.DateiName(),
                     OrdersDatei.DateiPfad(),
                     OrdersDatei.EdexEdem(),
-                    ServerParamter);
+                    ServerParameter);
             if (ergebnisObjekt.HatFehler())
             {
                 _LoescheOrdersDatei();

@@ -7,8 +7,6 @@ using GlobaleDefinitionen;
 
 using Implementationen;
 
-using IBestellung = GlobaleDefinitionen.EdiBestellung;
-
 // ReSharper disable once CheckNamespace
 
 namespace ElvoNex.Implementationen.Edifact.Export.Orders
@@ -37,7 +35,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
         }
 
         public FehlerObjekt ErstelleNachricht(
-            ServerParameter parameter, IBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiPfad)
+            ServerParameter parameter, EdiBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiPfad)
         {
             var ergebnisObjekt = new FehlerObjekt();
             try
@@ -58,7 +56,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
         }
 
         private void _ErstelleNachricht(
-            ServerParameter parameter, IBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiPfad)
+            ServerParameter parameter, EdiBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiPfad)
         {
             _InitialisiereResourcen(parameter);
             _ErmittleDateiname(parameter, bestellung, edexLiefWdh);
@@ -71,7 +69,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
         }
 
         private void _ErmittleNachrichtinhalt(
-            ServerParameter parameter, IBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiName,
+            ServerParameter parameter, EdiBestellung bestellung, short edexLiefWdh, byte edexWdh, string dateiName,
             string dateiPfad)
         {
             _OrdersDatei =
@@ -81,7 +79,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
             _NachrichtInhalt = _OrdersDatei.SchreibeElemente();
         }
 
-        private void _ErmittleDateiname(ServerParameter parameter, IBestellung bestellung, short edexLiefWdh)
+        private void _ErmittleDateiname(ServerParameter parameter, EdiBestellung bestellung, short edexLiefWdh)
         {
             _DateiName = _DateiNamenErmittler.Erstelle(
                     parameter, bestellung.MansIlNummer(), bestellung.LiefIlNummer(), edexLiefWdh);

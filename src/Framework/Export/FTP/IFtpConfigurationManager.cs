@@ -4,7 +4,7 @@ namespace ElvoNex.FTP
 {
     public interface IFtpConfigurationManager
     {
-        void ReadConfiguration(ServerParameter serverParamter, decimal id);
+        void ReadConfiguration(ServerParameter serverParameter, decimal id);
         string UploadBaseUri();
         string UserName();
         string Password();

@@ -63,7 +63,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
             _FtpUpload.FehlerObjekt = _ErstelleEdiNachricht();
             _FtpUpload.OrdersDatei = _OrdersNachricht.OrdersDatei();
-            _FtpUpload.ServerParamter = _Parameter;
+            _FtpUpload.ServerParameter = _Parameter;
             return _FtpUpload;
         }
 
@@ -108,7 +108,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
             _EmailVersenden.FehlerObjekt = _ErstelleEdiEmailNachricht();
             _EmailVersenden.OrdersDatei = _OrdersNachricht.OrdersDatei();
-            _EmailVersenden.ServerParamter = _Parameter;
+            _EmailVersenden.ServerParameter = _Parameter;
             return _EmailVersenden;
         }
 

@@ -90,8 +90,8 @@ namespace Implementationen.EDI.Edifact
                 return auftragsnummer;
             }
 
-            string w = _WandlePraefixFuerAuftragssplitting(auftragsnummer);
-            return _WandleAuftragsnummerFuer(w, w.EndsWith("L00") ? "L00" : "L");
+            string gewandelteAuftragsnummer = _WandlePraefixFuerAuftragssplitting(auftragsnummer);
+            return _WandleAuftragsnummerFuer(gewandelteAuftragsnummer, gewandelteAuftragsnummer.EndsWith("L00") ? "L00" : "L");
         }
 
         private string _WandlePraefixFuerAuftragssplitting(string auftragsnummer)

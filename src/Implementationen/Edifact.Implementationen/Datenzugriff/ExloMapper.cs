@@ -58,7 +58,7 @@ SELECT MAX(exlo_dateinr) AS exlo_dateinr, MAX(exlo_nachrichtennr) AS exlo_nachri
 
         #endregion Strings
 
-        #region IExlpMapper
+        #region IExloMapper
 
         public Exlo ErmittleDateiUndNachrichtenNrFuerGlnUndGruppe(ServerParameter serverparameter, string glnLieferant, string exportGruppe)
         {
@@ -163,10 +163,10 @@ SELECT MAX(exlo_dateinr) AS exlo_dateinr, MAX(exlo_nachrichtennr) AS exlo_nachri
 
         public Exlo ErmittleStartWerte(ServerParameter parameter, string exliExporttyp, string exliExportGruppe)
         {
-            return _FuehreSqlStatementAus(parameter, _Parameters(parameter, exliExporttyp, exliExportGruppe), _SqlSelectExportStartwerte).FirstOrDefault();
+            return _FuehreSqlStatementAus(parameter, _ErzeugeAbfrageParameterFuerStartwerte(parameter, exliExporttyp, exliExportGruppe), _SqlSelectExportStartwerte).FirstOrDefault();
         }
 
-        private IDataParameter[] _Parameters(ServerParameter parameter, string exporttyp, string exliExportGruppe)
+        private IDataParameter[] _ErzeugeAbfrageParameterFuerStartwerte(ServerParameter parameter, string exporttyp, string exliExportGruppe)
         {
             return new[]
             {
@@ -177,7 +177,7 @@ SELECT MAX(exlo_dateinr) AS exlo_dateinr, MAX(exlo_nachrichtennr) AS exlo_nachri
         }
 
 
-        #endregion IExlpMapper
+        #endregion IExloMapper
 
         #region IDatenMapper
 

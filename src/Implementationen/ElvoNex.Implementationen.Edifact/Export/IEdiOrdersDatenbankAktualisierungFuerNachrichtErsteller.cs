@@ -6,6 +6,6 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
     {
         FehlerObjekt FehlerObjekt { get; set; }
         IOrdersDatei OrdersDatei { get; set; }
-        ServerParameter ServerParamter { get; set; }
+        ServerParameter ServerParameter { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
     {
         FehlerObjekt FehlerObjekt { get; set; }
         IOrdersDatei OrdersDatei { get; set; }
-        ServerParameter ServerParamter { get; set; }
+        ServerParameter ServerParameter { get; set; }
         IEdiOrdersDatenbankAktualisierung UebertrageNachrichtZumEmailServer(ServerParameter serverParameter, int keyMkto, string empfaenger, IMailAusMktoSender mailAusMktoSender);
     }
 }

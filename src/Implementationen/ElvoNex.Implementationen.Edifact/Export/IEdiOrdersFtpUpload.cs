@@ -7,7 +7,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
     {
         FehlerObjekt FehlerObjekt { get; set; }
         IOrdersDatei OrdersDatei { get; set; }
-        ServerParameter ServerParamter { get; set; }
+        ServerParameter ServerParameter { get; set; }
         IEdiOrdersDatenbankAktualisierung UebertrageNachrichtZumFtpServer(IFtpUpload ftpClient);
     }
 }

@@ -5,7 +5,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 {
     public interface ILaufendeNummerErmittlerDesAdv
     {
-        void InitlialisiereVerarbeiteteDisposListe();
+        void InitialisiereVerarbeiteteDisposListe();
         FehlerObjekt TrageLaufendeNummernEin(DespatchAdvice desAdv, Auftragsdaten auftragsdaten, string kundenauftragsnummer, string lieferantenauftragsnummer, IList<Fili> filiListe);
     }
 }

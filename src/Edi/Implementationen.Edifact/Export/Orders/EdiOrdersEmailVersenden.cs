@@ -15,7 +15,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
         public FehlerObjekt FehlerObjekt { get; set; }
         public IOrdersDatei OrdersDatei { get; set; }
-        public ServerParameter ServerParamter { get; set; }
+        public ServerParameter ServerParameter { get; set; }
 
         public EdiOrdersEmailVersenden()
             :this(new EdiOrdersDatenbankAktualisierung(), EdifactFabrik.Invoke().Erzeuge<IDateiKopierer>(), new DateiEntferner())
@@ -39,7 +39,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
             }
             _OrdersDatenbankAktualisierung.FehlerObjekt = _UebertrageNachricht(serverParameter, keyMkto, empfaenger, mailAusMktoSender);
             _OrdersDatenbankAktualisierung.OrdersDatei = OrdersDatei;
-            _OrdersDatenbankAktualisierung.ServerParamter = ServerParamter;
+            _OrdersDatenbankAktualisierung.ServerParameter = ServerParameter;
             return _OrdersDatenbankAktualisierung;
         }
 

@@ -21,7 +21,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 				case "ECC":
 					return _ErzeugeOrdersNachrichtUmschlagFuerEcc<T>();
 				case "FUN":
-					return _ErzeugeOrdersNachrichtUmschlagFuerFu<T>();
+					return _ErzeugeOrdersNachrichtUmschlagFuerFun<T>();
 				case "BTE":
 					return _ErzeugeOrdersNachrichtUmschlagFuerBte<T>();
 			}
@@ -48,7 +48,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 			return default(T);
 		}
 
-		private T _ErzeugeOrdersNachrichtUmschlagFuerFu<T>() where T : class
+		private T _ErzeugeOrdersNachrichtUmschlagFuerFun<T>() where T : class
 		{
 			if (typeof(T) == typeof(IOrdersDatei))
 			{

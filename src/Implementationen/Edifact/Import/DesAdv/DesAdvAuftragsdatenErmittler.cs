@@ -57,7 +57,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             _AuftragsErmittler = _EdiFabrik.Erzeuge<IDesAdvAuftragsErmittler>();
 
             _LegoAuftragsnummerWandler.Initialisiere(null);
-            _LaufendeNummerErmittlerDesAdv.InitlialisiereVerarbeiteteDisposListe();
+            _LaufendeNummerErmittlerDesAdv.InitialisiereVerarbeiteteDisposListe();
         }
 
         private void _UeberarbeiteDesAdv()

@@ -18,7 +18,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         protected override void _LiesDieWerteAusDemSegment()
         {
             _LiesDieBenoetigtenWerteAusDemSegment();
-            _SpeichereDieGlnInDerOrdRsp();
+            _SpeichereDieWaehrungInDerOrdRsp();
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// <summary>
         /// Trägt die Waehrung in der OrdRsp ein.
         /// </summary>
-        private void _SpeichereDieGlnInDerOrdRsp()
+        private void _SpeichereDieWaehrungInDerOrdRsp()
         {
             if(_EdifactDaten.KopfWirdGewandelt == true)
             {

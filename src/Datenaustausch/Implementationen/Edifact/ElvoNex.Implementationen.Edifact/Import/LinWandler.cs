@@ -18,7 +18,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         protected override void _LiesDieWerteAusDemSegment()
         {
             _LiesDieBenoetigtenWerteAusDemSegment();
-            _SpeichereDieMwStProzentInDerOrdRsp();
+            _SpeichereEanUndAktionInDerOrdRsp();
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// <summary>
         /// Trägt Ean und Aktion in der Position ein.
         /// </summary>
-        private void _SpeichereDieMwStProzentInDerOrdRsp()
+        private void _SpeichereEanUndAktionInDerOrdRsp()
         {
             _PruefeEan();
             _PruefeAktion();

@@ -39,11 +39,11 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// </summary>
         private void _BestimmeDieWerteAusDemSegment()
         {
-            _ReferenzArt     = _Segment.ErmittleWert(_SegmentPositionen.DtmDatumsFunktion.Gruppe,
-                                                     _SegmentPositionen.DtmDatumsFunktion.Element);
+            _ReferenzArt     = _Segment.ErmittleWert(_SegmentPositionen.RffReferenzArt.Gruppe,
+                                                     _SegmentPositionen.RffReferenzArt.Element);
 
-            _ReferenzWert    = _Segment.ErmittleWert(_SegmentPositionen.DtmDatumsWert.Gruppe,
-                                                     _SegmentPositionen.DtmDatumsWert.Element);
+            _ReferenzWert    = _Segment.ErmittleWert(_SegmentPositionen.RffReferenzWert.Gruppe,
+                                                     _SegmentPositionen.RffReferenzWert.Element);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
             if(_PruefeObEinesDerTagsVornSteht())
             {
-                _PruefeUndSetzeFelderAnhandPositionUndTaglaengeTestAufTagStehtGanzVorneOderTagStehtDirektHinterDemAnderenTag();
+                _PruefeUndSetzeFelderAnhandPositionUndTaglaenge();
             }
             else
             {
@@ -169,15 +169,15 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// </summary>
         private void _AuftragsnummerHaendlerSetzen()
         {
-            if(_PruefeObBeideTagsAktiviertUndKorrektPositioniertSindSindBeideTagsVorhandenMussEinTagGanzVornStehenUndDasAndereTagDirektDahinter())
+            if(_PruefeObBeideTagsAktiviertUndKorrektPositioniert())
             {
                 _SetzenDerAuftragsnummerUnterBeruecksichtigungVonAuftragVorlaeufigUndNosAktiv();
             }
-            else if(   _PruefeObNurAuftragVorlaeufigTagsAktiviertUndKorrektPositioniertIstNurDasTagAuftragVorlaeufigVorhandenMussDasTagGanzVornStehen())
+            else if(   _PruefeObNurAuftragVorlaeufigTagsAktiviertUndKorrektPositioniert())
             {
                 _SetzenDerAuftragsnummerUnterBeruecksichtigungVonAuftragVorlaeufig();
             }
-            else if (_PruefeObNurNosAktivTagsAktiviertUndKorrektPositioniertIstNurDasTagNosAktivVorhandenMussDasTagGanzVornStehen())
+            else if (_PruefeObNurNosAktivTagsAktiviertUndKorrektPositioniert())
             {
                 _SetzenDerAuftragsnummerUnterBeruecksichtigungVonNosAktiv();
             }
@@ -194,7 +194,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// Prüft die Positions-Variablen auf gültige Position (ganz vorne oder direkt hinter
         /// dem anderen Tag) und setzt im positiven Fall die Kopf-Felder.
         /// </summary>
-        private void _PruefeUndSetzeFelderAnhandPositionUndTaglaengeTestAufTagStehtGanzVorneOderTagStehtDirektHinterDemAnderenTag()
+        private void _PruefeUndSetzeFelderAnhandPositionUndTaglaenge()
         {
             _Kopf.ordk_vorl_auftrag     = _PosAuftragVorlaeufig == 0 || _PosAuftragVorlaeufig == _TagNosAktiv.Length;
             _Kopf.ordk_nos_aktiv        = _Kopf.ordk_nos_aktiv ? _Kopf.ordk_nos_aktiv : _IstNosAktivGesetzt();
@@ -235,7 +235,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// Falls beide Tags enthalten sind, muss ein Tag ganz am Anfang stehen und das andere direkt dahinter.
         /// </summary>
         /// <returns>True falls beide Tags enthalten sind und eins davon ganz am Anfang steht sowie das andere dahinter</returns>
-        private bool _PruefeObBeideTagsAktiviertUndKorrektPositioniertSindSindBeideTagsVorhandenMussEinTagGanzVornStehenUndDasAndereTagDirektDahinter()
+        private bool _PruefeObBeideTagsAktiviertUndKorrektPositioniert()
         {
             return (( _Kopf.ordk_vorl_auftrag && _Kopf.ordk_nos_aktiv) && _PruefeObEinesDerTagsVornSteht())
                                             && ((_PosAuftragVorlaeufig == 0)? _PosNosAktiv == _TagAuftragVorlaeufig.Length    // Auftrag vorläufig ganz vorne
@@ -247,7 +247,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// Falls das Flag gesetzt ist, muss das Tag MM- ganz vorne stehen.
         /// </summary>
         /// <returns>True falls nur Auftrag vorläufig enthalten ist und vorne steht.</returns>
-        private bool _PruefeObNurAuftragVorlaeufigTagsAktiviertUndKorrektPositioniertIstNurDasTagAuftragVorlaeufigVorhandenMussDasTagGanzVornStehen()
+        private bool _PruefeObNurAuftragVorlaeufigTagsAktiviertUndKorrektPositioniert()
         {
               return !_Kopf.ordk_nos_aktiv && _Kopf.ordk_vorl_auftrag
                                            && _PosAuftragVorlaeufig == 0;
@@ -258,7 +258,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         /// Falls das Flag gesetzt ist, muss das Tag NOS_BMI_INIT ganz vorne stehen.
         /// </summary>
         /// <returns>True falls nur NOS_aktiv enthalten ist und vorne steht.</returns>
-        private bool _PruefeObNurNosAktivTagsAktiviertUndKorrektPositioniertIstNurDasTagNosAktivVorhandenMussDasTagGanzVornStehen()
+        private bool _PruefeObNurNosAktivTagsAktiviertUndKorrektPositioniert()
         {
             return !_Kopf.ordk_vorl_auftrag && _Kopf.ordk_nos_aktiv
                                             && _PosNosAktiv == 0;

@@ -17,7 +17,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.Segmente.DesAdv.Fun
         public string ArtikelType;
 
         [FieldQuoted]
-        public string ArtikelIdentiifier;
+        public string ArtikelIdentifier;
 
         [FieldTrim(TrimMode.Both)]
         public int DispatchQuantity;

@@ -5,6 +5,6 @@ namespace ElvoNex.Implementationen.Edifact.Export
 {
     public interface IDateiErsteller
     {
-        FehlerObjekt ErstelleDatei(string pfad, string dateiName, string inhalt, Encoding endcoding = null);
+        FehlerObjekt ErstelleDatei(string pfad, string dateiName, string inhalt, Encoding encoding = null);
     }
 }
