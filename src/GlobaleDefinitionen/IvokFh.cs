@@ -4,8 +4,6 @@ namespace GlobaleDefinitionen
 
     using FileHelpers;
 
-    using ExtFunctions.FileHelpers;
-
     [DelimitedRecord(";")]
     public class IvokFh : IEquatable<IvokFh>
     {
@@ -51,31 +49,31 @@ namespace GlobaleDefinitionen
         /// <summary>
         /// Netto-Umsatz Steuersatz 0
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal? IvokNettoMwstOhne;
 
         /// <summary>
         /// Netto-Umsatz Steuersatz 7
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokNettoMwstHalb;
 
         /// <summary>
         /// MWST-Betrag zu ermäßigtem Satz
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokMwstHalb;
 
         /// <summary>
         /// Netto-Umsatz Steuersatz 19
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokNettoMwstVoll;
 
         /// <summary>
         /// MWST-Betrag zum vollem Satz
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokMwstVoll;
 
         /// <summary>
@@ -91,19 +89,19 @@ namespace GlobaleDefinitionen
         /// <summary>
         ///   Brutto-Gesamtbetrag.
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokBruttoBetrag;
 
         /// <summary>
         ///   Skontierfaehiger Betrag brutto.
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokSkontierfaehigerBetrag;
 
         /// <summary>
         ///   Skontobetrag brutto.
         /// </summary>
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal IvokSkontoBetrag;
 
         /// <summary>
@@ -172,7 +170,7 @@ namespace GlobaleDefinitionen
         /// Satz in %
         /// </summary>
         [FieldNullValue(typeof(decimal), "0")]
-        [FieldConverter(typeof(ExtFunctions.FileHelpers.DecimalConverter))]
+        [FieldConverter(typeof(DecimalConverter))]
         public decimal? IvokSkontoprozent;
 
         /// <summary>

@@ -1,6 +1,0 @@
-namespace ExtFunctions.FileHelpers
-{
-    public class DecimalConverter : global::GlobaleDefinitionen.DecimalConverter
-    {
-    }
-}
