@@ -212,7 +212,7 @@ ORDER BY dadp.dadp_key_dadp";
 
         public override Dadp ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            var daten = new Dadp
+            return new Dadp
             {
                 dadp_mandant = _ErmittleWert<byte>(datensatz, "dadp_mandant"),
                 dadp_key_dadp = _ErmittleWert<int>(datensatz, "dadp_key_dadp"),
@@ -243,8 +243,6 @@ ORDER BY dadp.dadp_key_dadp";
                 dadp_editdat = _ErmittleWert<DateTime>(datensatz, "dadp_editdat"),
                 Status = ElementStatus.GeladenUnveraendert
             };
-
-            return daten;
         }
 
         protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(Dadp element)

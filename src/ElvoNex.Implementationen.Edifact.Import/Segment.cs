@@ -90,9 +90,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
             var text = _ErmittleTextOhneAbschluss();
             text = text.TauscheDoppeltesEscapezeichenAus();
             
-            var gruppenTexte = _Regex.Split(text).ToList();
-
-            return gruppenTexte;
+            return _Regex.Split(text).ToList();
         }
 
         private string _ErmittleTextOhneAbschluss()

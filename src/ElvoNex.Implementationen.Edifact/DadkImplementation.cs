@@ -35,9 +35,7 @@ namespace ElvoNex.Implementationen.Edifact
             IList<Filterkriterium> filterkriterien = new List<Filterkriterium>();
             filterkriterien.Add(new Filterkriterium { Filtertyp = Filtertyp.Normal, Operator = Operator.SelectIn, Tabellenfeld = "dadk_status", Wert = "0,5" });
 
-            List<Dadk> desAdvs = Mapper.HoleAlleFuerFilter(serverParameter, filterkriterien).OrderBy(x => x.dadk_erstelldatum).ThenBy(y => y.dadk_nachrichtenid).ToList();
-
-            return desAdvs;
+            return Mapper.HoleAlleFuerFilter(serverParameter, filterkriterien).OrderBy(x => x.dadk_erstelldatum).ThenBy(y => y.dadk_nachrichtenid).ToList();
         }
 
         public Dictionary<byte, int> ErmittleDesAdvStatus(ServerParameter serverParameter, List<Filterkriterium> filterkriterien, String orderByDadkStatus)

@@ -83,7 +83,7 @@ namespace ElvoNex.Implementationen
 
         private IList<Filterkriterium> _ErstelleFilter(InvRechnungsSchluesseln schluessel)
         {
-            var kriterien = new List<Filterkriterium>
+            return new List<Filterkriterium>
                             {
                                 Filterkriterium.FilterkriteriumFuer(
                                                             Filtertyp.FELD,
@@ -97,8 +97,6 @@ namespace ElvoNex.Implementationen
                                                             "ivok_key_ivok",
                                                             schluessel.KeyIvok)
                             };
-
-            return kriterien;
         }
 
         private void _ErzeugeWezi(ServerParameter serverParameter, IList<InvoiceWeZuordnung> invoiceWeZuordnungen)
@@ -198,7 +196,7 @@ namespace ElvoNex.Implementationen
 
         private Wezi _ErstelleZuordnungAus(ServerParameter serverParameter, InvoiceWeZuordnung wez, int menge)
         {
-            Wezi wezi = new Wezi
+            return new Wezi
             {
                 wezi_key_ivok = wez.KeyIvok,
                 wezi_key_ivop = wez.KeyIvop,
@@ -217,8 +215,6 @@ namespace ElvoNex.Implementationen
                 wezi_editor = serverParameter.Editor,
                 Status = ElementStatus.Neu,
             };
-            
-            return wezi;
         }
 
         private decimal _ErmittleRabattwerte(IEnumerable<Akek> rabatte, decimal ekBruttoWareneingang, decimal ekNettoWareneingang)

@@ -58,8 +58,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
 
         private void _LadeMailAnhaengeHerunter()
         {
-            var MailAbrufParameter = _ErstelleMailAbrufParameter();
-            _BteMailAnhangAusMktoAbrufer.LadeAnhaengeHerunter(_ServerParameter, MailAbrufParameter, _MailAbrufFormat);
+            _BteMailAnhangAusMktoAbrufer.LadeAnhaengeHerunter(_ServerParameter, _ErstelleMailAbrufParameter(), _MailAbrufFormat);
         }
 
         private MailAbrufParameter _ErstelleMailAbrufParameter()

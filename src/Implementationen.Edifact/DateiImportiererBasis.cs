@@ -65,9 +65,8 @@ namespace ElvoNex.Implementationen.Edifact.Import
         {
             var datei = new FileInfo(_Dateiname);
             var zielPfad = _VerzeichnisBasisOperationen.Combine(datei.DirectoryName, "Old");
-            var zielDateiname = _VerzeichnisBasisOperationen.Combine(zielPfad,
+            return _VerzeichnisBasisOperationen.Combine(zielPfad,
                 datei.Name.ToUpper().Replace(_Dateiendung.ToUpper(), ".OLD"));
-            return zielDateiname;
         }
 
         private void _ErstelleZielVerzeichnis(string zielDatei)

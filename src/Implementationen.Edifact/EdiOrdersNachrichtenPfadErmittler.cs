@@ -23,8 +23,7 @@ namespace ElvoNex.Implementationen.Edifact.Export
 
         public string ErmittlePfad(ServerParameter serverParameter)
         {
-            string pfad = _OptiImplementation.HoleStringWert(serverParameter, 5002);
-            return pfad;
+            return _OptiImplementation.HoleStringWert(serverParameter, 5002);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public override Ivom ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            Ivom element = new Ivom
+            return new Ivom
             {
                 ivom_mandant = _ErmittleWert<byte>(datensatz, "ivom_mandant"),
                 ivom_key_ivod = _ErmittleWert<int>(datensatz, "ivom_key_ivod"),
@@ -83,7 +83,6 @@ namespace ElvoNex.Datenzugriff
                 ivom_editdat = _ErmittleWert<DateTime>(datensatz, "ivom_editdat"),
                 Status = ElementStatus.Original
             };
-            return element;
         }
 
         /// <summary>

@@ -27,19 +27,19 @@ namespace ElvoNex.Implementationen.Edifact
         public static T Erzeuge<T>()
         {
             if (typeof(T) == typeof(IBestellInfoMapper))
-                return (T)(object)_BestellInfoMapper();
+                return (T)_BestellInfoMapper();
             if (typeof(T) == typeof(IDadkMapper))
-                return (T)(object)_DadkMapper();
+                return (T)_DadkMapper();
             if (typeof(T) == typeof(IDadpMapper))
-                return (T)(object)_DadpMapper();
+                return (T)_DadpMapper();
             if (typeof(T) == typeof(IEdiBestellungPositionMapper))
-                return (T)(object)_EdiBestellungPositionMapper();
+                return (T)_EdiBestellungPositionMapper();
             if (typeof(T) == typeof(IExloMapper))
-                return (T)(object)_ExloMapper();
+                return (T)_ExloMapper();
             if (typeof(T) == typeof(IOrdkMapper))
-                return (T)(object)_OrdkMapper();
+                return (T)_OrdkMapper();
             if (typeof(T) == typeof(IOrdpMapper))
-                return (T)(object)_OrdpMapper();
+                return (T)_OrdpMapper();
             throw new NotSupportedException(typeof(T).ToString());
         }
     }

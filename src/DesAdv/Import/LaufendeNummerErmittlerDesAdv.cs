@@ -68,7 +68,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
         private void _MerkeOffeneDisposInAuftragsdaten(Auftragsdaten auftragsdaten)
         {
-            auftragsdaten.Groessen.ToList().ForEach(x => x.OffeneDispo = (int)(x.bpag_menge - (x.bpag_eing_menge ?? 0)));
+            auftragsdaten.Groessen.ToList().ForEach(x => x.OffeneDispo = x.bpag_menge - (x.bpag_eing_menge ?? 0));
         }
 
         private void _UebertrageVerarbeiteteDisposInAuftragsdaten(Auftragsdaten auftragsdaten)
@@ -121,7 +121,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
         private void _AktualisiereVerarbeiteteDisposListe()
         {
-            _VerarbeiteteDisposListe.ToList().ForEach(x => x.OffeneDispo = (int)(x.bpag_menge - (x.bpag_eing_menge ?? 0)));
+            _VerarbeiteteDisposListe.ToList().ForEach(x => x.OffeneDispo = x.bpag_menge - (x.bpag_eing_menge ?? 0));
         }
 
         private void _GleicheDesAdvPositionenAb(IEnumerable<Dadp> positionen)
@@ -206,7 +206,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
             position.dadp_best_key_fili = auftragsPosition.bpag_key_fili;
             position.dadp_bestnr = auftragsPosition.bpag_bestnr;
             position.dadp_best_lfd_nr = auftragsPosition.bpag_lfd_nr;
-            position.dadp_best_menge += (int)(auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0));
+            position.dadp_best_menge += auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0);
             position.dadp_editdat = DatumsBereitsteller.Jetzt();
         }
 
@@ -274,7 +274,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
         private void _PasstDieBestellmengeAn(Dadp position, Bpag auftragsPosition)
         {
-            int offeneDispo = (int)(auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0));
+            int offeneDispo = auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0);
             if (position.dadp_menge > offeneDispo || position.dadp_status != (byte) DesAdvAbgleichStatus.AmWarenkorb)
             {
                 return;
@@ -303,7 +303,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
 
         private Dadp _Verarbeite(Dadp position, Bpag auftragsPosition)
         {
-            int offeneDispo = (int)(auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0));
+            int offeneDispo = auftragsPosition.bpag_menge - (auftragsPosition.bpag_eing_menge ?? 0);
             if (position.dadp_menge <= offeneDispo)
             {
                 position.dadp_best_menge = position.dadp_menge;
@@ -417,8 +417,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.DesAdv
                 }
             }
 
-            auftragsPositionen = holeAuftragspositionen(position, _KeyFili0);
-            return auftragsPositionen;
+            return holeAuftragspositionen(position, _KeyFili0);
         }
 
         private bool _IstLieferortNichtEingetragenAberEsGibtDisposFuerFiliale0()

@@ -286,7 +286,7 @@ UPDATE dbo.ordp
 		/// <returns>Das erzeugte Datenobjekt</returns>
 		public override Ordp ErzeugeDatenObjektAus(IDataRecord datensatz)
 		{
-			var element = 
+			return
 				new Ordp
 				{
 					ordp_mandant = 
@@ -325,7 +325,6 @@ UPDATE dbo.ordp
 						_ErmittleWert<byte>(datensatz, "ordp_status"),
 					Status = ElementStatus.Unveraendert
 				};
-			return element;
 		}
 
 		/// <summary>
@@ -335,7 +334,7 @@ UPDATE dbo.ordp
 		/// <returns>Die Parameter für den Befehl</returns>
 		protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(Ordp element)
 		{
-			var parameter = new IDataParameter[] 
+			return new IDataParameter[] 
 			{
 				Abfragen.ErzeugeParameter("@OrdpMandant", element.ordp_mandant), 
 				Abfragen.ErzeugeParameter("@OrdpKeyOrdk", element.ordp_key_ordk), 
@@ -355,7 +354,6 @@ UPDATE dbo.ordp
 				Abfragen.ErzeugeParameter("@OrdpAktion", element.ordp_aktion), 
 				Abfragen.ErzeugeParameter("@OrdpStatus", element.ordp_status)
 			};
-			return parameter;
 		}
 
 		/// <summary>
@@ -365,13 +363,12 @@ UPDATE dbo.ordp
 		/// <returns>Die Parameter für den Befehl</returns>
 		protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(Ordp element)
 		{
-			var parameter = new IDataParameter[] 
+			return new IDataParameter[] 
 			{
 				Abfragen.ErzeugeParameter("@OrdpMandant", element.ordp_mandant), 
 				Abfragen.ErzeugeParameter("@OrdpKeyOrdk", element.ordp_key_ordk), 
 				Abfragen.ErzeugeParameter("@OrdpKeyOrdp", element.ordp_key_ordp)
 			};
-			return parameter;
 		}
 
         /// <summary>

@@ -192,11 +192,10 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
         private IList<Filterkriterium> _ErzeugeDateinamenFilter()
         {
-            var kriterien = new List<Filterkriterium>
+            return new List<Filterkriterium>
                            {
                                _ErstelleFilterkriteriumFuer(Operator.Gleich, "ordk_dateiname", Path.GetFileName(_Dateiname))
                            };
-            return kriterien;
         }
 
         private Filterkriterium _ErstelleFilterkriteriumFuer(string op, string feldname, object wert)

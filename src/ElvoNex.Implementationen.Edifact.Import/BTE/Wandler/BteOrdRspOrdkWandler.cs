@@ -27,7 +27,7 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
             var schluessel = _SchluesselGenerator.HoleSchluesselFuer(serverParameter);
             var position = ordRsp.Positionen.First();
 
-            var ordk = new Ordk
+            return new Ordk
             {
                 ordk_editdat = DatumsBereitsteller.Jetzt(),
                 ordk_editor = serverParameter.Editor,
@@ -58,8 +58,6 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
                 ordk_status = 0,
                 Status = ElementStatus.Ok,
             };
-
-            return ordk;
         }
     }
 }

@@ -56,12 +56,12 @@ namespace ElvoNex.Implementationen.Edifact
                 return MailClientSecureSocketOptions.None;
             }
 
-            if ((int)mktoSslTls == 1)
+            if (mktoSslTls == 1)
             {
                 return MailClientSecureSocketOptions.SslOnConnect;
             }
 
-            if ((int)mktoSslTls == 2)
+            if (mktoSslTls == 2)
             {
                 return MailClientSecureSocketOptions.StartTls;
             }

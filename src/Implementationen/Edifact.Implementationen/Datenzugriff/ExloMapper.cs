@@ -94,24 +94,22 @@ SELECT MAX(exlo_dateinr) AS exlo_dateinr, MAX(exlo_nachrichtennr) AS exlo_nachri
 
         private IDataParameter[] _ErzeugeAbfrageParameterFuerErmittleDateiUndNachrichtenNrFuerExportTyp(ServerParameter serverParameter, string exportTyp, string exportGruppe)
         {
-            var parameters = new[]
+            return new[]
             {
                 Abfragen.ErzeugeParameter("@Mandant", serverParameter.Mandant),
                 Abfragen.ErzeugeParameter("@ExportTyp", exportTyp),
                 Abfragen.ErzeugeParameter("@ExportGruppe", exportGruppe)
             };
-            return parameters;
         }
 
         private IDataParameter[] _ErzeugeAbfrageParameterFuerErmittleDateiUndNachrichtenNrFuerGln(ServerParameter serverParameter, string glnLieferant, string gruppe)
         {
-            var parameters = new[]
+            return new[]
             {
                 Abfragen.ErzeugeParameter("@Mandant", serverParameter.Mandant),
                 Abfragen.ErzeugeParameter("@Gruppe", gruppe),
                 Abfragen.ErzeugeParameter("@GLN", glnLieferant)
             };
-            return parameters;
         }
 
         private void _PruefeParameterFuerErmittleDateiUndNachrichtenNr(ServerParameter serverparameter, string glnLieferant, string gruppe)

@@ -79,8 +79,7 @@ namespace ElvoNex.Datenzugriff
 
       var parameter = _ErstelleParameter(serverParameter, bestellNummern);
       var selectStatement = _ErstelleSelectStatement();
-      var lagerBestellungPositionen = _FuehreSqlStatementAus(serverParameter, parameter, selectStatement);
-      return lagerBestellungPositionen;
+      return _FuehreSqlStatementAus(serverParameter, parameter, selectStatement);
     }
 
     public ObservableCollection<EdiBestellungPosition> LadeBestellungPositionenFuerSortimentEan(ServerParameter serverParameter, IList<int> bestellNummern)
@@ -92,8 +91,7 @@ namespace ElvoNex.Datenzugriff
 
       var parameter = _ErstelleParameter(serverParameter, bestellNummern);
       var selectStatement = _ErstelleSelectStatementFuerSortimentEan();
-      var lagerBestellungPositionen = _FuehreSqlStatementAus(serverParameter, parameter, selectStatement);
-      return lagerBestellungPositionen;
+      return _FuehreSqlStatementAus(serverParameter, parameter, selectStatement);
     }
 
     private string _ErstelleSelectStatement()
@@ -308,7 +306,7 @@ DROP TABLE #temp_bestellungPositionen
       var grps = _ErzeugeDatenObjektAus(_GrpsMapper, datensatz);
       var bpar = _ErzeugeDatenObjektAus(_BparMapper, datensatz);
 
-      var pos = new EdiBestellungPosition
+      return new EdiBestellungPosition
       {
         Mans = mans,
         Bkop = bkop,
@@ -327,8 +325,6 @@ DROP TABLE #temp_bestellungPositionen
         lief_email = _ErmittleWert<string>(datensatz, "lief_email"),
         GlnDesLegoLieferantenVonOption = _ErmittleWert<string>(datensatz, "GlnDesLegoLieferanten")
       };
-
-      return pos;
     }
 
     protected T1 _ErzeugeDatenObjektAus<T1>(IDatenMapper<T1> mapper, IDataRecord datensatz) where T1 : IAbbildung

@@ -57,9 +57,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders
 
         private IList<string> _ErstelleDateiAnhaenger()
         {
-            var fileAttachement = Path.Combine(OrdersDatei.DateiPfad(), OrdersDatei.DateiName());
-            var attachements = new List<String> { fileAttachement };
-            return attachements;
+            return new List<String> { Path.Combine(OrdersDatei.DateiPfad(), OrdersDatei.DateiName()) };
         }
        
         private FehlerObjekt _VerschiebeOrdersDateiInGesendetOrdner()

@@ -72,12 +72,10 @@ namespace ElvoNex.Implementationen.Edifact.Import.BTE
 
         private IEnumerable<BteOrdRsp> _GruppiereOrdRspNachKeys(BteOrdRsp bteOrdRsp)
         {
-            var gruppierterOrdRspOhneVersPos = bteOrdRsp.Positionen
+            return bteOrdRsp.Positionen
                 .GroupBy(x => new Tuple<string, string>(x.AuftragsnummerLieferant, x.AuftragsnummerKaeufer))
                 .Select(x => new BteOrdRsp() { Kopf = bteOrdRsp.Kopf, Positionen = x.ToList(), })
                 .ToList();
-
-            return gruppierterOrdRspOhneVersPos;
         }
     }
 }

@@ -26,15 +26,13 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.DCC
 
 		protected override IEnumerable<EdiBestellung> _ErstelleBestellungen(EdiBestellung bestellung)
 		{
-			var bestellungen = bestellung.Positionen
+			return bestellung.Positionen
 										.GroupBy(position => position.Fili.fili_key_fili)
 										.OrderBy(bestellPositionenFuerFiliale => bestellPositionenFuerFiliale.Key)
 										.Select(bestellPositionenFuerFiliale => new EdiBestellung
 										{
 											Positionen = new ObservableCollection<EdiBestellungPosition>(bestellPositionenFuerFiliale)
 										});
-
-			return bestellungen;
 		}
 	}
 }

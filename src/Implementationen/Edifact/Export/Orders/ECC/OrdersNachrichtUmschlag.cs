@@ -26,7 +26,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.ECC
 
 		protected override IEnumerable<EdiBestellung> _ErstelleBestellungen(EdiBestellung bestellung)
 		{
-			var bestellungen = bestellung.Positionen
+			return bestellung.Positionen
 										.GroupBy(position => new { position.Fili.fili_key_fili })
 										.OrderBy(b => b.Key.fili_key_fili)
 										.Select(bestellPositionenFuerFiliale => new EdiBestellung
@@ -34,8 +34,6 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.ECC
 											Positionen = new ObservableCollection<EdiBestellungPosition>(
 												bestellPositionenFuerFiliale.OrderBy(p => p.Bpag.bpag_liefzeit))
 										});
-
-			return bestellungen;
 		}
 
 		protected override ISegment _ErstelleHeader(EdiBestellung ediBestellung, DateTime erstellungsZeit)

@@ -26,7 +26,7 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.FUN
 
 		protected override IEnumerable<EdiBestellung> _ErstelleBestellungen(EdiBestellung bestellung)
 		{
-			var bestellungen = bestellung.Positionen.GroupBy(position => new { position.Fili.fili_fili, position.Bpag.bpag_liefzeit })
+			return bestellung.Positionen.GroupBy(position => new { position.Fili.fili_fili, position.Bpag.bpag_liefzeit })
 										.OrderBy(b => b.Key.fili_fili)
 										.ThenBy(c => c.Key.bpag_liefzeit)
 										.Select(bestellPositionenFuerFiliale => new EdiBestellung
@@ -34,8 +34,6 @@ namespace ElvoNex.Implementationen.Edifact.Export.Orders.FUN
 											Positionen = new ObservableCollection<EdiBestellungPosition>(
 												bestellPositionenFuerFiliale)
 										});
-
-			return bestellungen;
 		}
 
 		protected override ISegment _ErstelleHeader(EdiBestellung ediBestellung, DateTime erstellungsZeit)
