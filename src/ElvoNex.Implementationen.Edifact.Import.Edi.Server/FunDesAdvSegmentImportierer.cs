@@ -48,15 +48,15 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
             switch (record.Substring(1,3))
             {
-                case "ENV":
+                case SegmentId.Env:
                     return typeof(EnvSegment);
-                case "HDR":
+                case SegmentId.Hdr:
                     return typeof(HdrSegment);
-                case "PAC":
+                case SegmentId.Pac:
                     return typeof(PacSegment);
-                case "CNT":
+                case SegmentId.Cnt:
                     return typeof(CntSegment);
-                case "LIN":
+                case SegmentId.Lin:
                     return typeof(LinSegment);
                 default:
                     throw new System.NotSupportedException("Unbekanntes Segment");

@@ -86,7 +86,7 @@ namespace ElvoNex.Implementationen.Edifact
 
         private void _AktualisiereStatus(Dadk dadk)
         {
-            dadk.dadk_status = dadk.dadk_status == 5 ? (byte)7 : (byte)8;
+            dadk.dadk_status = dadk.dadk_status == (byte)ImportStatus.Fehlgeschlagen ? (byte)ImportStatus.MitFehlerUebersprungen : (byte)ImportStatus.OhneFehlerUebersprungen;
             Mapper.Speichere(_ServerParameter, dadk);
         }
 

@@ -73,7 +73,7 @@ namespace ElvoNex.Implementationen.Edifact
 
 		private void _AktualisiereStatus( Ordk ordk )
 		{
-			ordk.ordk_status = ordk.ordk_status == 5 ? (byte)7 : (byte)8;
+			ordk.ordk_status = ordk.ordk_status == (byte)ImportStatus.Fehlgeschlagen ? (byte)ImportStatus.MitFehlerUebersprungen : (byte)ImportStatus.OhneFehlerUebersprungen;
 			Mapper.Speichere( _ServerParameter, ordk );
 		}
 

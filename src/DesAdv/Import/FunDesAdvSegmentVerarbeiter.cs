@@ -82,23 +82,23 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
             switch (segmentId)
             {
-                case "ENV":
+                case SegmentId.Env:
                     _VerarbeiteEnvSegment(segment as EnvSegment);
                     break;
 
-                case "HDR":
+                case SegmentId.Hdr:
                     _VerarbeiteHdrSegment(segment as HdrSegment);
                     break;
 
-                case "PAC":
+                case SegmentId.Pac:
                     _VerarbeitePacSegment(segment as PacSegment);
                     break;
 
-                case "LIN":
+                case SegmentId.Lin:
                     _VerarbeiteLinSegment(segment as LinSegment);
                     break;
 
-                case "CNT":
+                case SegmentId.Cnt:
                     _VerarbeiteCntSegment(segment as CntSegment);
                     break;
 

@@ -74,16 +74,16 @@ namespace ElvoNex.Implementationen.Edifact.Import
         {
             switch (((ISegment)segment).ErmittleId())
             {
-                case "ENV":
+                case SegmentId.Env:
                     _VerarbeiteEnvSegment(segment as EnvSegment);
                     break;
-                case "KOP":
+                case SegmentId.Kop:
                     _VerarbeiteKopSegment(segment as KopSegment);
                     break;
-                case "LIN":
+                case SegmentId.Lin:
                     _VerarbeiteLinSegment(segment as LinSegment);
                     break;
-                case "CNT":
+                case SegmentId.Cnt:
                     _VerarbeiteCntSegment(segment as CntSegment);
                     break;
                 default:

@@ -155,13 +155,13 @@ namespace ElvoNex.Implementationen.Edifact.Import
 
             switch (segmentName)
             {
-                case "ENV":
+                case SegmentId.Env:
                     return typeof (EnvSegment);
-                case "KOP":
+                case SegmentId.Kop:
                     return typeof (KopSegment);
-                case "CNT":
+                case SegmentId.Cnt:
                     return typeof (CntSegment);
-                case "LIN":
+                case SegmentId.Lin:
                     return typeof (LinSegment);
                 default:
                     throw new NotSupportedException("Unbekanntes Segment");
