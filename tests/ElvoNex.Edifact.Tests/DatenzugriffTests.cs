@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ElvoNex.Edifact.Tests
 {
-    // Issue 3: the first commit's mappers called directly on the SQL Server stand-in, each with its own statements
+    // The module's mappers called directly on the SQL Server stand-in, each with its own statements
     // (the SELECT/UPDATE/INSERT of Speichere through AendereUndFuegeNeuEin), plus key generator and DESADV storage.
     public class DatenzugriffTests
     {
