@@ -33,7 +33,7 @@ namespace ElvoNex.FTP
                 {
                     strom.Write(inhalt, 0, inhalt.Length);
                 }
-                using ((FtpWebResponse)anfrage.GetResponse())
+                using (anfrage.GetResponse())
                 {
                 }
                 return new FehlerObjekt();
